@@ -10,5 +10,11 @@ namespace SOLVERIX.S20.Ayudantes.Utilidades
             NoLicenciado,
             Error
         }
+
+        public enum Operaciones
+        {
+            Enrolamiento = 1,
+            Autenticacion = 2
+        }
     }
 }

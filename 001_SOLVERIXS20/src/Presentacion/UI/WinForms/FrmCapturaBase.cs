@@ -13,7 +13,7 @@ using CoreScanner;
 
 namespace SOLVERIX.S20.Presentacion.UI.WinForms
 {
-    public partial class FrmCapturaBase : Form
+    public partial class FrmCapturaBase : Form, Vistas.IAutenticacionView, Vistas.IEnrolamientoView
     {        
         private static readonly int SIGNATURE_COMPLETE_STATUS_OK = 1;
 
@@ -89,7 +89,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
         }
 
         #region Propiedades
-        public List<Vistas.Captura> Capturas { get; set; }
+        public List<Negocio.Entidades.Captura> Capturas { get; set; }
         public string Resultado { get; set; }
         public string SerialHuellero { get; set; }
         public string NumeroDedo1 { get; set; }
@@ -193,8 +193,8 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
         }
 
         /// <summary>
-        /// Accept only hides the form, so the caller can still read the properties; closing would
-        /// run FormClosing and clear them.
+        /// Accept ends the dialog with DialogResult OK, so the caller can still read the
+        /// properties; any other close runs FormClosing and clears them.
         /// </summary>
         private void btnAceptar_Click(object sender, EventArgs e)
         {
@@ -207,14 +207,15 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             { 
             
             }
-            this.Hide();            
+            this.DialogResult = DialogResult.OK;
         }
 
         private void FrmEnrolamiento_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Any close with a known reason, including the X button, resets every result to empty
-            // and Resultado to "0". After a capture session, only a hidden form keeps its data.
-            if (e.CloseReason != CloseReason.None)
+            // and Resultado to "0". After a capture session, only a form accepted with
+            // DialogResult OK keeps its data (Mono raises FormClosing for it with UserClosing).
+            if (e.CloseReason != CloseReason.None && this.DialogResult != DialogResult.OK)
             {
                 try
                 {

@@ -1,5 +1,6 @@
 using AForge.Video.DirectShow;
 using SOLVERIX.S20.Ayudantes.Utilidades;
+using SOLVERIX.S20.Negocio.Entidades;
 using SOLVERIX.S20.Presentacion.Vistas;
 using Suprema;
 using System;
@@ -310,14 +311,14 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
         }
 
         /// <summary>
-        /// Uses Hide instead of Close so FormClosing does not clear Capturas before the caller
-        /// reads it.
+        /// Ends the dialog with DialogResult OK instead of closing it, so FormClosing does not
+        /// clear Capturas before the caller reads it.
         /// </summary>
         private void btnAceptar_Click(object sender, EventArgs e)
         {
 
             DetenerHuellero();
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
 
         }
 
@@ -329,7 +330,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
 
         private void FrmCapturarEnrolamiento_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason != CloseReason.None)
+            if (e.CloseReason != CloseReason.None && this.DialogResult != DialogResult.OK)
             {
                 Cancelado = true;
                 Capturas = null;
