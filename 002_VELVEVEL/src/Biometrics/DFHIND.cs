@@ -250,7 +250,7 @@ namespace Biometrics
             {
                 // A null message makes GetBytes throw, which is caught and returns an empty array;
                 // an empty string still yields the 20-byte digest of empty input.
-                return SHA1.HashData(Encoding.ASCII.GetBytes(mensaje));
+                return SHA1.Create().ComputeHash(Encoding.ASCII.GetBytes(mensaje));
             }
             catch
             {
@@ -273,7 +273,7 @@ namespace Biometrics
             {
                 // ASCII encoding turns every non-ASCII character into '?', so "Sí" and "S?" hash
                 // the same; any verifier must encode its text the same way.
-                byte[] raw = SHA1.HashData(Encoding.ASCII.GetBytes(mensaje));
+                byte[] raw = SHA1.Create().ComputeHash(Encoding.ASCII.GetBytes(mensaje));
                 var sb = new StringBuilder(raw.Length * 2);
                 foreach (byte b in raw)
                 {
@@ -298,7 +298,7 @@ namespace Biometrics
             }
             try
             {
-                byte[] raw = SHA1.HashData(datos);
+                byte[] raw = SHA1.Create().ComputeHash(datos);
                 var sb = new StringBuilder(raw.Length * 2);
                 foreach (byte b in raw)
                 {

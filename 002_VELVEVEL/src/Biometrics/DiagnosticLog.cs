@@ -137,7 +137,7 @@ internal static class DiagnosticLog
             // Text after the first '=' is kept only when something follows it: "enabled = Sí"
             // becomes "sí" (true), while a line ending in '=' is tested whole.
             if (idx >= 0 && idx < linea.Length - 1)
-                linea = linea[(idx + 1)..];
+                linea = linea.Substring(idx + 1);
 
             var normal = linea.Trim().ToLowerInvariant();
             switch (normal)

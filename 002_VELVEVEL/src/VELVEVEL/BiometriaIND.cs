@@ -416,7 +416,7 @@ namespace VELVEVEL
                 var binarios = File.ReadAllBytes(ruta);
                 // Two lowercase hex digits per byte of the 20-byte SHA-1 give 40 characters, the
                 // same form Sha1HexOfText produces.
-                var hash = SHA1.HashData(binarios);
+                var hash = SHA1.Create().ComputeHash(binarios);
                 var constructor = new StringBuilder(hash.Length * 2);
                 foreach (var b in hash)
                     constructor.Append(b.ToString("x2"));

@@ -171,6 +171,11 @@ public event EventHandler<TemplateObtenidoEventArgs> TemplateObtenido;
   // Último mensaje de error de captura
   internal string LastError => _msg_error;
 
+  /// <summary>
+  /// Número de serie del lector registrado; null mientras no hay lector.
+  /// </summary>
+  public string Serial() => _scanner?.SerialNumber;
+
   public byte QualityThreshold
     {
         // Once the client exists, the getter reports the client's value rather than the stored

@@ -517,7 +517,7 @@ namespace VELVEVEL
             // The warning text gets the reader identifier appended, with a separator string, only
             // when the identifier is not blank; a null child gives no detail.
             string texto = StringTable.CachedString597();
-            string mensajeDetalle = userHander?.ReaderIdentifier() ?? string.Empty;
+            string mensajeDetalle = userHander?.ReaderIdentifier ?? string.Empty;
 
             if (!string.IsNullOrWhiteSpace(mensajeDetalle))
                 texto += StringTable.CachedString598() + mensajeDetalle;
@@ -1119,7 +1119,9 @@ namespace VELVEVEL
                 return string.Empty;
             }
 
-            var b64 = new TemplateCodec().A(validos);
+            var coleccion = new Microsoft.VisualBasic.Collection();
+            validos.ForEach(v => coleccion.Add(v));
+            var b64 = new ISO().ConsolidarTemplates(coleccion);
             // The byte estimate is a quarter of the text length times three, minus 2 or 1 when the
             // text ends with one of the two checked suffixes; for example, 1000 characters with
             // the first suffix give 750 - 2 = 748.

@@ -23,6 +23,19 @@ namespace VELVEVEL.My
                 return defaultInstance;
             }
         }
+
+        /// <summary>
+        /// Puerto serie del lector de la cédula (UserBasicos).
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("/tmp/ttyCEDULA")]
+        public string PuertoCedula
+        {
+            get
+            {
+                return ((string)(this["PuertoCedula"]));
+            }
+        }
     }
 }
 

@@ -1,0 +1,85 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using Pruebas.Ayudantes;
+using Stubs.Comun;
+using VELVEVEL;
+using Xunit;
+
+namespace Pruebas.VELVEVEL
+{
+    public class BiometriaINDTests
+    {
+        private static byte[] Registro(int huella)
+        {
+            int calidad;
+            using (var imagen = new Bitmap(Path.Combine(Muestras.Origen, "huellas", "huella" + huella.ToString("00") + ".png")))
+                return RegistroIso19794.Crear(imagen, out calidad);
+        }
+
+        [Fact]
+        public void V3_ValidarDispositivo_CeroPorqueElServidorDeLicenciasRechaza()
+        {
+            Muestras.Usar(Muestras.Huellas(1));
+            using (var biometria = new BiometriaIND())
+                Assert.Equal(0, biometria.ValidarDispositivo());
+        }
+
+        [Fact]
+        public void V4_ValidarConectividad_PadYCamaraSegunLosArchivosYHuelleroSinLicencia()
+        {
+            Muestras.Usar(Muestras.Huellas(1).Concat(new[] { "pad.txt", "camara.png" }).ToArray());
+            using (var biometria = new BiometriaIND())
+            {
+                var dispositivos = biometria.Validar_Conectividad_Dispositivos();
+                Assert.Equal(4, dispositivos.Length);
+                Assert.Equal(new[] { true, true, false }, dispositivos.Skip(1));
+                Muestras.Usar();
+                Assert.Equal(new[] { false, false, false }, biometria.Validar_Conectividad_Dispositivos().Skip(1));
+            }
+        }
+
+        [Fact]
+        public void V5_MostrarATDP_AceptarCancelarYSinPad()
+        {
+            var carpeta = Muestras.Usar("pad.txt");
+            using (var biometria = new BiometriaIND())
+            {
+                Assert.True(biometria.MostrarATDP("Autorizo el tratamiento de mis datos"));
+                File.WriteAllText(Path.Combine(carpeta, "pad.txt"), "9\n");
+                Assert.False(biometria.MostrarATDP("Autorizo el tratamiento de mis datos"));
+                Muestras.Usar();
+                // Without a pad the form says so in a message box, which the operator closes.
+                using (new Operador().Hacer("MessageBoxForm", null, (f, c) => f.Close()))
+                    Assert.False(biometria.MostrarATDP("Autorizo el tratamiento de mis datos"));
+            }
+        }
+
+        [Fact]
+        public void V6_DatosProtegidos_IdaYVuelta()
+        {
+            var protegido = BiometriaIND.ConvertStringToProtectedData("x1xx3xx2xx0x");
+            Assert.NotEqual(System.Text.Encoding.Unicode.GetBytes("x1xx3xx2xx0x"), protegido);
+            Assert.Equal("x1xx3xx2xx0x", BiometriaIND.ConvertProtectedDataToString(protegido));
+            Assert.Empty(BiometriaIND.ConvertStringToProtectedData(""));
+            Assert.Equal("", BiometriaIND.ConvertProtectedDataToString(new byte[0]));
+        }
+
+        [Fact]
+        public void V7_ConsolidarYDividirTemplates()
+        {
+            var iso = new ISO();
+            var coleccion = new Microsoft.VisualBasic.Collection();
+            coleccion.Add(Registro(1));
+            coleccion.Add(Registro(4));
+            var compacto = System.Convert.FromBase64String(iso.ConsolidarTemplates(coleccion));
+            // Two pieces, each a two-byte length and five bytes a minutia.
+            int primero = compacto[0] + 256 * compacto[1];
+            Assert.Equal(0, primero % 5);
+            var divididos = iso.DividirTemplates(compacto);
+            Assert.Equal(2, divididos.Count);
+            var vuelta = (byte[])divididos[1];
+            Assert.Equal(primero / 5, Stubs.Comun.RegistroIso19794.Leer(vuelta).Count);
+        }
+    }
+}
