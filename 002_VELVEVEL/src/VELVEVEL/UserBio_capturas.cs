@@ -99,6 +99,9 @@ public partial class UserBio : UserControl
   /// Uses the hand and finger stored by the last IniciarCapturaParaDedo call, or the default 0
   /// values if that method was never called.
   /// </summary>
+  /// <summary>True while a run started by Verificar is going on.</summary>
+  private bool _soloVerificar;
+
   private bool EnrolarVerificar(bool ENROLAR)
   {
     DiagnosticLog.WriteLogEntry(StringTable.Text226(), StringTable.Text227() + ENROLAR + StringTable.Text228() + _isCapturing + StringTable.Text106() + StringTable.Text229() + _mano + StringTable.Text230() + _dedo);
@@ -116,6 +119,7 @@ public partial class UserBio : UserControl
     // Enrolar3TomasAsync sets _verifying to true again as soon as it starts, so this value only
     // matters for the Semaforo call just below.
     _verifying = ENROLAR;
+    _soloVerificar = !ENROLAR;
 
     _currentAttempt = 0;
     if (_verifying)
@@ -240,10 +244,14 @@ public partial class UserBio : UserControl
 
       // One good take is enough for Enrolado. A run cancelled after one good take still ends with
       // Enrolado, and that take is applied.
+      // A run started by Verificar ends in Verificado, with the chosen take's image and template.
       if (capturaExitosa)
       {
         AplicarMejorMuestra();
-        Enrolado?.Invoke(this, EventArgs.Empty);
+        if (_soloVerificar)
+          Verificado?.Invoke(this, new VerificadoEventArgs { Mano = mano, Dedo = dedo, ImagenSimple = ImagenSimple, TemplateISO = TemplateISO });
+        else
+          Enrolado?.Invoke(this, EventArgs.Empty);
       }
       else
       {
@@ -257,6 +265,7 @@ public partial class UserBio : UserControl
       // can start again.
       _reinitializingDevice = false;
       _isCapturing = false;
+      _soloVerificar = false;
     }
   }
 
