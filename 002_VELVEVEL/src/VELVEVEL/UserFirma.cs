@@ -256,7 +256,10 @@ namespace VELVEVEL
                 string etiquetaNombre = string.IsNullOrWhiteSpace(SignerName) ? "Firmante" : SignerName;
                 string etiquetaFecha = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
 
-                using (Bitmap bmp = new Bitmap(tempFile))
+                // The GIF loads as an indexed bitmap, which Graphics cannot draw on: the label is
+                // drawn on a full-colour copy.
+                using (Bitmap gif = new Bitmap(tempFile))
+                using (Bitmap bmp = new Bitmap(gif))
                 using (Graphics g = Graphics.FromImage(bmp))
                 using (var ms = new MemoryStream())
                 {
