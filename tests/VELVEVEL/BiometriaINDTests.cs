@@ -83,3 +83,32 @@ namespace Pruebas.VELVEVEL
         }
     }
 }
+
+namespace Pruebas.VELVEVEL
+{
+    public class EnrolarTests
+    {
+        [Fact]
+        public void V1_Enrolar_CanceladoDevuelveElRegistroDeCancelacionProtegido()
+        {
+            Muestras.Usar();
+            using (var biometria = new BiometriaIND())
+            {
+                byte[] resultado;
+                using (new Operador()
+                    .Clic("frmRunt", App.Resources.StringTable.Text41())
+                    .Hacer("MessageBoxForm", null, (f, c) => f.Controls.OfType<System.Windows.Forms.Button>().First().PerformClick()))
+                {
+                    resultado = biometria.Enrolar(BiometriaIND.ConvertStringToProtectedData("x1xx1xx1xx1x"));
+                }
+                var texto = BiometriaIND.ConvertProtectedDataToString(resultado);
+                var partes = texto.Split('|');
+                // "record|hash||sha1|": the record is the cancellation text from UserRunt.
+                Assert.StartsWith(App.Resources.StringTable.CachedString675(), partes[0]);
+                Assert.Equal(new Biometrics.CryptoHelper().Sha1HexOfText(partes[0] + "|" + partes[1] + "|"), partes[3]);
+                Assert.Equal("", biometria.NOMBRE1);
+            }
+        }
+
+    }
+}
