@@ -1,0 +1,44 @@
+using System.Reflection;
+using Biometrics;
+using Neurotec.Biometrics.Client;
+using Xunit;
+
+namespace Pruebas.VELVEVEL
+{
+    public class ReglasTests
+    {
+        [Fact]
+        public void CryptoHelper_Sha1EnHexMinusculaDeTextoYBase64()
+        {
+            var cripto = new CryptoHelper();
+            Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", cripto.Sha1HexOfText("abc"));
+            Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", cripto.Sha1HexOfBytes(System.Text.Encoding.ASCII.GetBytes("abc")));
+            Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", cripto.Sha1HexOfBase64("YWJj"));
+        }
+
+        [Theory]
+        [InlineData("enabled = Sí", false, true)]
+        [InlineData("# comentario\r\n// otro\r\noff", true, false)]
+        [InlineData("=1", false, true)]
+        [InlineData("quizas", true, true)]
+        public void DiagnosticLog_InterruptorLeeLaPrimeraLineaReconocida(string texto, bool porDefecto, bool esperado)
+        {
+            var metodo = typeof(DiagnosticLog).GetMethod("EsValorTrue", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Equal(esperado, (bool)metodo.Invoke(null, new object[] { texto, porDefecto }));
+        }
+
+        [Fact]
+        public void Liveness_NivelFueraDeRangoVuelveATresYElUmbralSigueAlNivel()
+        {
+            var cliente = new NBiometricClient();
+            BiometricService.ConfigureLiveness(cliente, 9);
+            Assert.Equal(3, BiometricService.GetLivenessLevel());
+            Assert.True(cliente.FingersDetectLiveness);
+            Assert.Equal(50, cliente.FingersLivenessConfidenceThreshold);
+            BiometricService.ConfigureLiveness(cliente, 5);
+            Assert.Equal(80, cliente.FingersLivenessConfidenceThreshold);
+            Assert.Equal(80, BiometricService.GetConfidenceThreshold());
+            BiometricService.ConfigureLiveness(cliente, 3);
+        }
+    }
+}
