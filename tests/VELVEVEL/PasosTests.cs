@@ -27,9 +27,9 @@ namespace Pruebas.VELVEVEL
         }
 
         /// <summary>Hands UserBio a client and the scanner that the stand-in senses.</summary>
-        internal static UserBio BioConLector()
+        internal static UserBio BioConLector(UserBio bio = null)
         {
-            var bio = new UserBio();
+            bio = bio ?? new UserBio();
             var cliente = new NBiometricClient { UseDeviceManager = true };
             var lector = cliente.DeviceManager.Devices.OfType<NFScanner>().First();
             cliente.FingerScanner = lector;

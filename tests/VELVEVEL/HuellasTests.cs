@@ -1,0 +1,62 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using App.Resources;
+using Pruebas.Ayudantes;
+using VELVEVEL;
+using Xunit;
+
+namespace Pruebas.VELVEVEL
+{
+    public class HuellasTests
+    {
+        private const BindingFlags Privado = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private static object Campo(object objeto, string nombre)
+        {
+            return objeto.GetType().GetField(nombre, Privado).GetValue(objeto);
+        }
+
+        /// <summary>UserHuellas with its reader ready: its UserBio gets the stand-in's client and scanner.</summary>
+        private static UserHands Preparar(UserHuellas huellas)
+        {
+            typeof(UserHuellas).GetField("_lectorListo", Privado).SetValue(huellas, true);
+            var manos = (UserHands)Campo(huellas, "userHander");
+            PasosTests.BioConLector((UserBio)Campo(manos, "_huellaUC"));
+            return manos;
+        }
+
+        private static void Clic(UserHands manos, string boton)
+        {
+            typeof(UserHands).GetMethod(boton, Privado).Invoke(manos, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void V2_AutenticarCiudadano_DosDedosYSiguienteAvisaAutenticado()
+        {
+            Muestras.Usar(Muestras.Huellas(1, 2, 3, 4, 5, 6));
+            using (var huellas = new UserHuellas())
+            {
+                var manos = Preparar(huellas);
+                bool autenticado = false;
+                huellas.Autenticado += (s, e) => autenticado = true;
+                huellas.Autenticar_Ciudadano();
+                Clic(manos, "botonIzqI_Click");
+                PasosTests.Esperar(() => huellas.N_DEDO1 != "" && !(bool)Campo(manos, "corriendo"));
+                Clic(manos, "botonDerI_Click");
+                PasosTests.Esperar(() => huellas.N_DEDO2 != "");
+                var siguiente = (Button)Campo(huellas, "BtnSiguiente");
+                PasosTests.Esperar(() => siguiente.Enabled);
+                // The control is not on screen, so the click is the button's own handler.
+                typeof(UserHuellas).GetMethod("BtnSiguiente_Click", Privado).Invoke(huellas, new object[] { siguiente, EventArgs.Empty });
+                PasosTests.Esperar(() => autenticado);
+                Assert.Equal(StringTable.Text81(), huellas.RespuestaAutenticacion);
+                Assert.NotEqual(huellas.N_DEDO1, huellas.N_DEDO2);
+                Assert.False(string.IsNullOrEmpty(huellas.Huella1));
+                Assert.False(string.IsNullOrEmpty(huellas.Huella2));
+                var registros = new ISO().DividirTemplates(Convert.FromBase64String(huellas.RTemplate));
+                Assert.Equal(2, registros.Count);
+            }
+        }
+    }
+}
