@@ -58,5 +58,28 @@ namespace Pruebas.VELVEVEL
                 Assert.Equal(2, registros.Count);
             }
         }
+
+        [Fact]
+        public void V1_EnrolarHuellas_OpcionDeDosIndicesLlenaLosDosSlotsYSiguienteAvisaEnrolado()
+        {
+            Muestras.Usar(Muestras.Huellas(1, 2, 3, 4, 5, 6));
+            using (var huellas = new UserHuellas())
+            {
+                var manos = Preparar(huellas);
+                bool enrolado = false;
+                huellas.Enrolado += (s, e) => enrolado = true;
+                huellas.Enrolar();
+                typeof(UserHuellas).GetMethod("RbDedoPulgarIzquierdo_Click", Privado).Invoke(huellas, new object[] { null, EventArgs.Empty });
+                Clic(manos, "botonIzqI_Click");
+                PasosTests.Esperar(() => huellas.N_DEDO1 != "" && !(bool)Campo(manos, "corriendo"));
+                Assert.NotEqual(StringTable.Text81(), huellas.RespuestaEnrolamiento);
+                Clic(manos, "botonDerI_Click");
+                PasosTests.Esperar(() => huellas.RespuestaEnrolamiento == StringTable.Text81());
+                typeof(UserHuellas).GetMethod("BtnSiguiente_Click", Privado).Invoke(huellas, new object[] { null, EventArgs.Empty });
+                Assert.True(enrolado);
+                Assert.Equal(new[] { "7", "2" }, new[] { huellas.N_DEDO1, huellas.N_DEDO2 });
+                Assert.Equal(2, new ISO().DividirTemplates(Convert.FromBase64String(huellas.RTemplate)).Count);
+            }
+        }
     }
 }
