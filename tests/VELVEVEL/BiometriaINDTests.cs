@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Pruebas.Ayudantes;
 using Stubs.Comun;
 using VELVEVEL;
@@ -110,5 +111,37 @@ namespace Pruebas.VELVEVEL
             }
         }
 
+        [Fact]
+        public void V1_Enrolar_ConfirmadoDevuelveElRegistroConLosDatosDelPaso()
+        {
+            Muestras.Usar();
+            var trama = File.ReadAllBytes(Path.Combine(Muestras.Origen, "bc2d.bin"));
+            const BindingFlags privado = BindingFlags.NonPublic | BindingFlags.Instance;
+            using (var biometria = new BiometriaIND())
+            {
+                byte[] resultado;
+                // The biographic step is driven from its control, behind its licence check.
+                using (new Operador()
+                    .Hacer("frmRunt", null, (f, c) =>
+                    {
+                        var runt = f.Controls.OfType<UserRunt>().First();
+                        typeof(UserRunt).GetMethod("AsegurarBasicos", privado).Invoke(runt, null);
+                        var basicos = (UserBasicos)typeof(UserRunt).GetField("userBasicos", privado).GetValue(runt);
+                        basicos.CargarTrama(trama);
+                        typeof(UserRunt).GetMethod("UserBasicos_Grabar", privado).Invoke(runt, new object[] { basicos, System.EventArgs.Empty });
+                    })
+                    .Clic("frmRunt", App.Resources.StringTable.Text190())
+                    .Hacer("MessageBoxForm", null, (f, c) => f.Controls.OfType<System.Windows.Forms.Button>().First().PerformClick()))
+                {
+                    resultado = biometria.Enrolar(BiometriaIND.ConvertStringToProtectedData("x1xx0xx0xx0x"));
+                }
+                var registro = BiometriaIND.ConvertProtectedDataToString(resultado).Split('|')[0];
+                var campos = registro.Split(new[] { App.Resources.StringTable.Text84() }, System.StringSplitOptions.None);
+                Assert.Equal(App.Resources.StringTable.CachedString672() + "12345678", campos[0]);
+                Assert.Equal(new[] { "JUAN", "CARLOS", "PEREZ", "MUÑOZ", "1980/01/15", "M", "O+" }, campos.Skip(1).Take(7));
+                Assert.Equal("JUAN", biometria.NOMBRE1);
+                Assert.Equal(System.Convert.ToBase64String(trama), biometria.BC2D);
+            }
+        }
     }
 }
