@@ -81,5 +81,22 @@ namespace Pruebas.VELVEVEL
                 Assert.Equal(2, new ISO().DividirTemplates(Convert.FromBase64String(huellas.RTemplate)).Count);
             }
         }
+
+        [Fact]
+        public void OpcionDeUnaSolaMano_UnaHuellaCompletaElEnrolamiento()
+        {
+            Muestras.Usar(Muestras.Huellas(4, 5, 6));
+            using (var huellas = new UserHuellas())
+            {
+                var manos = Preparar(huellas);
+                huellas.Enrolar();
+                ((RadioButton)Campo(huellas, "RbAmbasManos")).Checked = true;
+                typeof(UserHuellas).GetMethod("RbAmbasManos_Click", Privado).Invoke(huellas, new object[] { null, EventArgs.Empty });
+                Clic(manos, "botonDerM_Click");
+                PasosTests.Esperar(() => huellas.RespuestaEnrolamiento == StringTable.Text81());
+                Assert.Equal("", huellas.N_DEDO2);
+                Assert.Equal(1, new ISO().DividirTemplates(Convert.FromBase64String(huellas.RTemplate)).Count);
+            }
+        }
     }
 }
