@@ -42,3 +42,37 @@ namespace Pruebas.VELVEVEL
         }
     }
 }
+
+namespace Pruebas.VELVEVEL
+{
+    public class SerialReaderTests
+    {
+        /// <summary>
+        /// Mono cannot open a pty as a serial port, so the bytes go into the reader's buffer as
+        /// its DataReceived handler puts them there, and the idle timeout is fired by hand.
+        /// </summary>
+        [Fact]
+        public void Framing_ElSilencioEntregaLoAcumuladoSiLlegaAlMinimo()
+        {
+            const System.Reflection.BindingFlags privado = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var lector = new SerialReader();
+            var tramas = new System.Collections.Concurrent.BlockingCollection<byte[]>();
+            lector.AddDataReceived(t => tramas.Add(t));
+            var acumulado = (System.IO.MemoryStream)typeof(SerialReader).GetField("_acumulado", privado).GetValue(lector);
+            var timeout = typeof(SerialReader).GetMethod("GestionarTimeout", privado);
+
+            acumulado.Write(new byte[300], 0, 300);
+            timeout.Invoke(lector, new object[] { null, null });
+            byte[] trama;
+            Assert.True(tramas.TryTake(out trama, 5000));
+            Assert.Equal(300, trama.Length);
+            Assert.Equal(0, acumulado.Length);
+
+            lector.SetMinimumLength(400);
+            acumulado.Write(new byte[300], 0, 300);
+            timeout.Invoke(lector, new object[] { null, null });
+            Assert.False(tramas.TryTake(out trama, 300));
+            Assert.Equal(0, acumulado.Length);
+        }
+    }
+}
