@@ -243,8 +243,11 @@ namespace Stubs.Comun
         /// </summary>
         public static int Puntaje(byte[] a, byte[] b)
         {
-            var ma = Leer(a);
-            var mb = Leer(b);
+            return Puntaje(Leer(a), Leer(b));
+        }
+
+        private static int Puntaje(List<Minucia> ma, List<Minucia> mb)
+        {
             int mejor = 0;
             foreach (var pa in ma)
                 foreach (var pb in mb)
@@ -270,8 +273,10 @@ namespace Stubs.Comun
         /// </summary>
         public static bool Coinciden(byte[] a, byte[] b, int nivelSeguridad)
         {
-            int menor = Math.Min(Leer(a).Count, Leer(b).Count);
-            int puntaje = Puntaje(a, b);
+            var ma = Leer(a);
+            var mb = Leer(b);
+            int menor = Math.Min(ma.Count, mb.Count);
+            int puntaje = Puntaje(ma, mb);
             return puntaje >= 4 + 2 * nivelSeguridad && puntaje * 3 >= menor;
         }
 
