@@ -98,5 +98,23 @@ namespace Pruebas.VELVEVEL
                 Assert.Equal(1, new ISO().DividirTemplates(Convert.FromBase64String(huellas.RTemplate)).Count);
             }
         }
+
+        [Fact]
+        public void OpcionSinDedos_CompletaDeUnaVezYSiguienteAvisaEnroladoSinHuellas()
+        {
+            Muestras.Usar(Muestras.Huellas(1));
+            using (var huellas = new UserHuellas())
+            {
+                Preparar(huellas);
+                bool enrolado = false;
+                huellas.Enrolado += (s, e) => enrolado = true;
+                huellas.Enrolar();
+                typeof(UserHuellas).GetMethod("RbDedoPulgarDerecho_Click", Privado).Invoke(huellas, new object[] { null, EventArgs.Empty });
+                Assert.Equal(StringTable.Text81(), huellas.RespuestaEnrolamiento);
+                typeof(UserHuellas).GetMethod("BtnSiguiente_Click", Privado).Invoke(huellas, new object[] { null, EventArgs.Empty });
+                Assert.True(enrolado);
+                Assert.Equal(new[] { "", "", "" }, new[] { huellas.Huella1, huellas.N_DEDO1, huellas.RTemplate });
+            }
+        }
     }
 }

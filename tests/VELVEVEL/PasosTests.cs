@@ -106,8 +106,18 @@ namespace Pruebas.VELVEVEL
         {
             using (var basicos = new UserBasicos())
             {
+                // No port opens here (none is there, and mono opens no pty), which R_Excepcion tells.
+                basicos.DatosBiograficos();
+                Assert.Contains(global::VELVEVEL.My.MySettings.Default.PuertoCedula, basicos.R_Excepcion);
+                // The frame comes as the reader hands it: its buffer filled, then the line's silence.
                 var trama = System.IO.File.ReadAllBytes(System.IO.Path.Combine(Muestras.Origen, "bc2d.bin"));
-                basicos.CargarTrama(trama);
+                var lector = new Biometrics.SerialReader();
+                lector.AddDataReceived((Action<byte[]>)Delegate.CreateDelegate(typeof(Action<byte[]>), basicos, "AlRecibirTrama"));
+                var acumulado = (System.IO.MemoryStream)typeof(Biometrics.SerialReader).GetField("_acumulado", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lector);
+                acumulado.Write(trama, 0, trama.Length);
+                Assert.NotEqual(IntPtr.Zero, basicos.Handle);
+                typeof(Biometrics.SerialReader).GetMethod("GestionarTimeout", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lector, new object[] { null, null });
+                Esperar(() => basicos.DOCUMENTO != "");
                 Assert.Equal(new[] { "12345678", "JUAN", "CARLOS", "PEREZ", "MUÑOZ", "1980/01/15", "M", "O+" },
                     new[] { basicos.DOCUMENTO, basicos.NOMBRE1, basicos.NOMBRE2, basicos.APELLIDO1, basicos.APELLIDO2, basicos.FEC_NAC, basicos.SEXO, basicos.RH });
                 Assert.Equal(Convert.ToBase64String(trama), basicos.BC2D);

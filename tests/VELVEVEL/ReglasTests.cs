@@ -48,8 +48,9 @@ namespace Pruebas.VELVEVEL
     public class SerialReaderTests
     {
         /// <summary>
-        /// Mono cannot open a pty as a serial port, so the bytes go into the reader's buffer as
-        /// its DataReceived handler puts them there, and the idle timeout is fired by hand.
+        /// Mono cannot open a pty as a serial port and never raises DataReceived, so the bytes go
+        /// into the reader's buffer as its DataReceived handler puts them there, and the idle
+        /// timeout is fired by hand.
         /// </summary>
         [Fact]
         public void Framing_ElSilencioEntregaLoAcumuladoSiLlegaAlMinimo()
