@@ -95,13 +95,13 @@ public partial class UserBio : UserControl
 
 
 
+  /// <summary>True while a run started by Verificar is going on.</summary>
+  private bool _soloVerificar;
+
   /// <summary>
   /// Uses the hand and finger stored by the last IniciarCapturaParaDedo call, or the default 0
   /// values if that method was never called.
   /// </summary>
-  /// <summary>True while a run started by Verificar is going on.</summary>
-  private bool _soloVerificar;
-
   private bool EnrolarVerificar(bool ENROLAR)
   {
     DiagnosticLog.WriteLogEntry(StringTable.Text226(), StringTable.Text227() + ENROLAR + StringTable.Text228() + _isCapturing + StringTable.Text106() + StringTable.Text229() + _mano + StringTable.Text230() + _dedo);
