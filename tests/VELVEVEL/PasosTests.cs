@@ -113,10 +113,8 @@ namespace Pruebas.VELVEVEL
                 var trama = System.IO.File.ReadAllBytes(System.IO.Path.Combine(Muestras.Origen, "bc2d.bin"));
                 var lector = new Biometrics.SerialReader();
                 lector.AddDataReceived((Action<byte[]>)Delegate.CreateDelegate(typeof(Action<byte[]>), basicos, "AlRecibirTrama"));
-                var acumulado = (System.IO.MemoryStream)typeof(Biometrics.SerialReader).GetField("_acumulado", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lector);
-                acumulado.Write(trama, 0, trama.Length);
                 Assert.NotEqual(IntPtr.Zero, basicos.Handle);
-                typeof(Biometrics.SerialReader).GetMethod("GestionarTimeout", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lector, new object[] { null, null });
+                SerialReaderTests.EntregarPorSilencio(lector, trama);
                 Esperar(() => basicos.DOCUMENTO != "");
                 Assert.Equal(new[] { "12345678", "JUAN", "CARLOS", "PEREZ", "MUÑOZ", "1980/01/15", "M", "O+" },
                     new[] { basicos.DOCUMENTO, basicos.NOMBRE1, basicos.NOMBRE2, basicos.APELLIDO1, basicos.APELLIDO2, basicos.FEC_NAC, basicos.SEXO, basicos.RH });

@@ -50,28 +50,32 @@ namespace Pruebas.VELVEVEL
         /// <summary>
         /// Mono cannot open a pty as a serial port and never raises DataReceived, so the bytes go
         /// into the reader's buffer as its DataReceived handler puts them there, and the idle
-        /// timeout is fired by hand.
+        /// timeout is fired by hand. Returns the buffer.
         /// </summary>
+        internal static System.IO.MemoryStream EntregarPorSilencio(SerialReader lector, byte[] bytes)
+        {
+            const System.Reflection.BindingFlags privado = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var acumulado = (System.IO.MemoryStream)typeof(SerialReader).GetField("_acumulado", privado).GetValue(lector);
+            acumulado.Write(bytes, 0, bytes.Length);
+            typeof(SerialReader).GetMethod("GestionarTimeout", privado).Invoke(lector, new object[] { null, null });
+            return acumulado;
+        }
+
         [Fact]
         public void Framing_ElSilencioEntregaLoAcumuladoSiLlegaAlMinimo()
         {
-            const System.Reflection.BindingFlags privado = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
             var lector = new SerialReader();
             var tramas = new System.Collections.Concurrent.BlockingCollection<byte[]>();
             lector.AddDataReceived(t => tramas.Add(t));
-            var acumulado = (System.IO.MemoryStream)typeof(SerialReader).GetField("_acumulado", privado).GetValue(lector);
-            var timeout = typeof(SerialReader).GetMethod("GestionarTimeout", privado);
 
-            acumulado.Write(new byte[300], 0, 300);
-            timeout.Invoke(lector, new object[] { null, null });
+            var acumulado = EntregarPorSilencio(lector, new byte[300]);
             byte[] trama;
             Assert.True(tramas.TryTake(out trama, 5000));
             Assert.Equal(300, trama.Length);
             Assert.Equal(0, acumulado.Length);
 
             lector.SetMinimumLength(400);
-            acumulado.Write(new byte[300], 0, 300);
-            timeout.Invoke(lector, new object[] { null, null });
+            EntregarPorSilencio(lector, new byte[300]);
             Assert.False(tramas.TryTake(out trama, 300));
             Assert.Equal(0, acumulado.Length);
         }
