@@ -71,10 +71,20 @@ namespace CoreScanner
                  + "<datatype>17</datatype><datalabel>" + etiqueta + "</datalabel></scandata></arg-xml></outArgs>";
         }
 
+        /// <summary>
+        /// The real driver raises the event through COM, which hands a handler's exception back
+        /// to the driver; so does this thread, and the host program goes on.
+        /// </summary>
         private void Leer(byte[] datos)
         {
             var xml = XmlDeLectura(datos);
-            manejadores?.Invoke(SUBSCRIBE_BARCODE, ref xml);
+            try
+            {
+                manejadores?.Invoke(SUBSCRIBE_BARCODE, ref xml);
+            }
+            catch (Exception)
+            {
+            }
         }
     }
 }

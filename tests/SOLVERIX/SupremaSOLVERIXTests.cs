@@ -77,6 +77,32 @@ namespace Pruebas.SOLVERIX
             Assert.Equal(campos[16], SecurityUtils.GetSha1(solverix.FOTO));
         }
 
+        [Fact]
+        public void J2_Enrolar_SinHuellasConservaFirmaYCodigoDeBarras()
+        {
+            Muestras.Usar(Muestras.Huellas(1).Concat(new[] { "bc2d.bin", "firma.png", "camara.png" }).ToArray());
+            var solverix = new SupremaSOLVERIX();
+            string[] campos;
+            using (var operador = new Operador()
+                .Clic("FrmCapturaBase", "btnCapturarBC2D")
+                .Clic("FrmCapturaBase", "btnCapturarFirma")
+                .Clic("FrmCapturaBase", "btnCapturarFoto")
+                .Clic("CapturePhotoForm", "btnTomar")
+                .Clic("FrmCapturaBase", "btnAceptar"))
+            {
+                campos = Campos(solverix.Enrolar(SecurityUtils.ConvertStringToSecureString("<1><1><1><0>")));
+                Assert.True(operador.Terminado);
+            }
+
+            Assert.Equal("PEREZ", campos[4]);
+            var firma = solverix.FIRMA;
+            var bc2d = solverix.BC2D;
+            Assert.False(string.IsNullOrEmpty(firma));
+            Assert.False(string.IsNullOrEmpty(bc2d));
+            Assert.Equal(SecurityUtils.GetSha1(firma), campos[17]);
+            Assert.Equal(SecurityUtils.GetSha1(bc2d), campos[18]);
+        }
+
         [Theory]
         [InlineData("<2><0><0><0>")]
         [InlineData("<0><0><0><0>")]

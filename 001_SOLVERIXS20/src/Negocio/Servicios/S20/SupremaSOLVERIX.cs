@@ -218,6 +218,8 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
 
             var resultadoEnrolamiento = string.Empty;
             var imagenFoto = string.Empty;
+            var imagenFirma = string.Empty;
+            var textoBC2D = string.Empty;
             // 21 fields; index 20 is the seal over indexes 0 to 19. Adding a field means moving
             // the seal index and the Where filter below together.
             var respuesta = CrearDiccionarioRespuesta(21);
@@ -246,9 +248,9 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
                                     ? "" : respEnrolamiento.NumeroDedo2;
                     serialHuellero = respEnrolamiento.SerialHuellero == null
                                         ? "" : respEnrolamiento.SerialHuellero;
-                    _FIRMA = respEnrolamiento.Firma == null
+                    _FIRMA = imagenFirma = respEnrolamiento.Firma == null
                                 ? "" : respEnrolamiento.Firma;
-                    _BC2D = respEnrolamiento.BC2D == null
+                    _BC2D = textoBC2D = respEnrolamiento.BC2D == null
                                 ? "" : respEnrolamiento.BC2D;
                     imagenFoto = string.IsNullOrEmpty(respEnrolamiento.Foto) ? "" : respEnrolamiento.Foto;
                     _FOTO = imagenFoto;
@@ -310,8 +312,10 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
             }
 
             // Reapplied because the error reset inside ConfigurarPropiedadesEnrolamiento blanks
-            // _FOTO after it was set above.
+            // _FOTO, _FIRMA and _BC2D after they were set above.
             _FOTO = imagenFoto;
+            _FIRMA = imagenFirma;
+            _BC2D = textoBC2D;
             //Entrada
             respuesta[0] = resultadoEnrolamiento;
             respuesta[1] = Documento;

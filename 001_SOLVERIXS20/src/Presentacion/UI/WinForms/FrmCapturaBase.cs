@@ -458,7 +458,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             short scannerType = 1;
             try
             {
-                ScannerObj = new CCoreScanner();
+                ScannerObj = cCoreScannerClass = new CCoreScanner();
                 ////Initialize connection with core scanner driver
                 ScannerObj.Open(0, scannerType, out status);
                 ScannerObj.BarcodeEvent += OnBarcodeEvent;
