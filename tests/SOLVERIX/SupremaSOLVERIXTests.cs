@@ -26,6 +26,16 @@ namespace Pruebas.SOLVERIX
             Assert.Equal(SecurityUtils.GetSha1(cuerpo), campos.Last());
         }
 
+        /// <summary>The operator's captures of the card, the signature and the photo, in that order.</summary>
+        private static Operador CapturarBC2DFirmaYFoto()
+        {
+            return new Operador()
+                .Clic("FrmCapturaBase", "btnCapturarBC2D")
+                .Clic("FrmCapturaBase", "btnCapturarFirma")
+                .Clic("FrmCapturaBase", "btnCapturarFoto")
+                .Clic("CapturePhotoForm", "btnTomar");
+        }
+
         [Fact]
         public void J1_ValidarDispositivo_VerdaderoConHuelleroFalsoSinEl()
         {
@@ -41,11 +51,7 @@ namespace Pruebas.SOLVERIX
             Muestras.Usar(Muestras.Huellas(1, 2, 3, 4, 5, 6).Concat(new[] { "bc2d.bin", "firma.png", "camara.png" }).ToArray());
             var solverix = new SupremaSOLVERIX();
             string[] campos;
-            using (var operador = new Operador()
-                .Clic("FrmCapturaBase", "btnCapturarBC2D")
-                .Clic("FrmCapturaBase", "btnCapturarFirma")
-                .Clic("FrmCapturaBase", "btnCapturarFoto")
-                .Clic("CapturePhotoForm", "btnTomar")
+            using (var operador = CapturarBC2DFirmaYFoto()
                 .Clic("FrmCapturaBase", "btnCapturarHuellas")
                 .Clic("FrmSeleccionHuellas", "btnCapturarDerecha")
                 .Clic("FrmCapturarEnrolamiento", "btnAceptar")
@@ -83,11 +89,7 @@ namespace Pruebas.SOLVERIX
             Muestras.Usar(Muestras.Huellas(1).Concat(new[] { "bc2d.bin", "firma.png", "camara.png" }).ToArray());
             var solverix = new SupremaSOLVERIX();
             string[] campos;
-            using (var operador = new Operador()
-                .Clic("FrmCapturaBase", "btnCapturarBC2D")
-                .Clic("FrmCapturaBase", "btnCapturarFirma")
-                .Clic("FrmCapturaBase", "btnCapturarFoto")
-                .Clic("CapturePhotoForm", "btnTomar")
+            using (var operador = CapturarBC2DFirmaYFoto()
                 .Clic("FrmCapturaBase", "btnAceptar"))
             {
                 campos = Campos(solverix.Enrolar(SecurityUtils.ConvertStringToSecureString("<1><1><1><0>")));

@@ -41,10 +41,7 @@ namespace Pruebas.VELVEVEL
             BiometricService.ConfigureLiveness(cliente, 3);
         }
     }
-}
 
-namespace Pruebas.VELVEVEL
-{
     public class SerialReaderTests
     {
         /// <summary>
@@ -54,7 +51,7 @@ namespace Pruebas.VELVEVEL
         /// </summary>
         internal static System.IO.MemoryStream EntregarPorSilencio(SerialReader lector, byte[] bytes)
         {
-            const System.Reflection.BindingFlags privado = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            const BindingFlags privado = BindingFlags.NonPublic | BindingFlags.Instance;
             var acumulado = (System.IO.MemoryStream)typeof(SerialReader).GetField("_acumulado", privado).GetValue(lector);
             acumulado.Write(bytes, 0, bytes.Length);
             typeof(SerialReader).GetMethod("GestionarTimeout", privado).Invoke(lector, new object[] { null, null });
