@@ -35,6 +35,27 @@ namespace Pruebas.SOLVERIX
             }
         }
 
+        [Fact]
+        public void BC2D_UnaNuevaLecturaQueNoEsCedulaDeshaceLaAnterior()
+        {
+            var carpeta = Muestras.Usar("bc2d.bin");
+            using (var form = new FrmCapturaBase())
+            {
+                form.Entrada = new[] { true, false, false, false };
+                form.Show();
+                var aceptar = Operador.Buscar(form, "btnAceptar");
+                var capturar = (System.Windows.Forms.Button)Operador.Buscar(form, "btnCapturarBC2D");
+                capturar.PerformClick();
+                Pruebas.VELVEVEL.PasosTests.Esperar(() => aceptar.Enabled);
+                // A second scan, of 100 bytes: no card.
+                var bc2d = System.IO.Path.Combine(carpeta, "bc2d.bin");
+                System.IO.File.WriteAllBytes(bc2d, System.IO.File.ReadAllBytes(bc2d).Take(100).ToArray());
+                capturar.PerformClick();
+                Pruebas.VELVEVEL.PasosTests.Esperar(() => !aceptar.Enabled, 10);
+                Assert.Equal("0", form.Resultado);
+            }
+        }
+
         private static List<Captura> Capturas(params int[] huellas)
         {
             return huellas.Select(n =>

@@ -268,6 +268,10 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
                     // converted minutiae.
                     if (respEnrolamiento.Capturas.Count > 0)
                     {
+                        // A conversion that failed has cleared resultado; the response reports that
+                        // rather than the form's result.
+                        resultadoEnrolamiento = resultado;
+
                         #region Proceso captura 1
 
                         var capturas1 = respEnrolamiento.Capturas

@@ -274,10 +274,11 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             FechaNacimiento = "";
             Sexo = "";
             RH = "";            
+            // A new scan undoes the earlier one until it is read as a card.
+            this.capturaBC2DExitosa = false;
 
             // Must run before the Invoke block, which reads the raw text that ShowBarcodeLabel
-            // leaves in BC2D. If the XML fails to parse, BC2D is empty and the first Substring
-            // throws.
+            // leaves in BC2D. If the XML fails to parse, BC2D is empty.
             ShowBarcodeLabel(pscanData);
             // The barcode event is raised by the scanner object, so the controls are updated
             // through Invoke on the form's thread.
@@ -285,9 +286,13 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             {                
                 // Fixed offsets into the decoded barcode string: document is chars 48-57, surnames
                 // 58-80 and 81-103, given names 104-126 and 127-149, sex at 151, birth date
-                // 152-159 as yyyy mm dd, blood type 166-167. A string shorter than 168 chars
-                // throws from Substring inside the UI-thread delegate, and the flags below are
-                // then left unset.
+                // 152-159 as yyyy mm dd, blood type 166-167. A string shorter than 168 chars is
+                // no card: the fields stay empty and Accept follows the failed capture.
+                if (BC2D.Length < 168)
+                {
+                    this.AnalizarRespuesta();
+                    return;
+                }
                 this.txtDocumento.Text = BC2D.Substring(48, 10).TrimStart('0');
                 // The card text carries '¥' where 'Ñ' is meant. NUL padding is cut first and
                 // trailing spaces after, so a padded field comes out as just the name.
@@ -458,6 +463,8 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             short scannerType = 1;
             try
             {
+                // The connection a previous click opened is closed before a new one is opened.
+                cCoreScannerClass?.Close(0, out status);
                 ScannerObj = cCoreScannerClass = new CCoreScanner();
                 ////Initialize connection with core scanner driver
                 ScannerObj.Open(0, scannerType, out status);

@@ -99,6 +99,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             
             Capturas = new List<Captura>();
             Cancelado = false;
+            pbx2.Image?.Dispose();
             pbx2.Image = null;
             btnRecapturar.Enabled = false;
             btnAceptar.Enabled = false;
@@ -179,7 +180,10 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             }
             catch (Exception ex)
             {
-
+                // A scanner that fails to set up or start ends the round like a capture error.
+                MessageBox.Show("Ocurrió un error al realizar la captura");
+                this.Cancelado = true;
+                siguienteCaptura();
             }
         }
 
@@ -235,12 +239,16 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
                         if (err != 0)
                         {
                             MessageBox.Show("Ocurrió un error al extraer el template");
+                            this.Cancelado = true;
+                            siguienteCaptura();
                             return;
                         }
                         err = mSelScanner.ReceiveCaptureTemplate(ref template, ref quality, ref template_size, ref enroll_quality, false);
                         if (err != 0)
                         {
                             MessageBox.Show("Ocurrió un error al obtener la calidad de la huella");
+                            this.Cancelado = true;
+                            siguienteCaptura();
                             return;
 
                         }

@@ -99,6 +99,9 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
         {
             Cancelado = false;
             Capturas = new List<Captura>();
+            pbx1.Image?.Dispose();
+            pbx2.Image?.Dispose();
+            pbx3.Image?.Dispose();
             pbx1.Image = null;
             pbx2.Image = null;
             pbx3.Image = null;
@@ -207,7 +210,10 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             }
             catch (Exception ex)
             {
-
+                // A scanner that fails to set up or start ends the round like a capture error.
+                MessageBox.Show("Ocurrió un error al realizar la captura");
+                this.Cancelado = true;
+                siguienteCaptura();
             }
         }
 
@@ -264,12 +270,16 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
                         if (err != 0)
                         {
                             MessageBox.Show("Ocurrió un error al extraer el template");
+                            this.Cancelado = true;
+                            siguienteCaptura();
                             return;
                         }
                         err = mSelScanner.ReceiveCaptureTemplate(ref template, ref quality, ref template_size, ref enroll_quality, false);
                         if (err != 0)
                         {
                             MessageBox.Show("Ocurrió un error al obtener la calidad de la huella");
+                            this.Cancelado = true;
+                            siguienteCaptura();
                             return;
                         }
                         Captura captura = new Captura();
