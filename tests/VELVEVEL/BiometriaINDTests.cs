@@ -81,6 +81,8 @@ namespace Pruebas.VELVEVEL
             Assert.Equal(2, divididos.Count);
             var vuelta = (byte[])divididos[1];
             Assert.Equal(primero / 5, Stubs.Comun.RegistroIso19794.Leer(vuelta).Count);
+            // The header's record length (bytes 8 to 11, high byte first) is the record's own.
+            Assert.Equal(vuelta.Length, (vuelta[8] << 24) | (vuelta[9] << 16) | (vuelta[10] << 8) | vuelta[11]);
         }
     }
 }

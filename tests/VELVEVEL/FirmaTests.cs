@@ -28,6 +28,10 @@ namespace Pruebas.VELVEVEL
                 Assert.True(grabado);
                 var gif = Convert.FromBase64String(firma.FIRMA);
                 Assert.Equal("GIF", System.Text.Encoding.ASCII.GetString(gif, 0, 3));
+                // Going back, and answering Yes to losing the saved signature, loses it.
+                using (new Operador().Hacer("MessageBoxForm", null, (f, c) => f.Controls.OfType<Button>().First().PerformClick()))
+                    ((Button)Operador.Buscar(firma, App.Resources.StringTable.Text41())).PerformClick();
+                Assert.Equal("", firma.FIRMA);
             }
         }
     }

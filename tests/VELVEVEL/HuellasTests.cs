@@ -100,6 +100,25 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
+        public void OcultoDuranteLaEsperaDelLector_NoLoVuelveAActivar()
+        {
+            Muestras.Usar(Muestras.Huellas(1));
+            using (var form = new Form())
+            using (var huellas = new UserHuellas())
+            {
+                var cliente = (Neurotec.Biometrics.Client.NBiometricClient)Campo(Campo(Preparar(huellas), "_huellaUC"), "_bc");
+                form.Controls.Add(huellas);
+                // Shown, the readiness attempt waits its ten seconds; hidden within them, the
+                // reader is suspended, and it stays so.
+                form.Show();
+                huellas.Visible = false;
+                Assert.Null(cliente.FingerScanner);
+                PasosTests.Esperar(() => !(bool)Campo(huellas, "_actualizando"), 20);
+                Assert.Null(cliente.FingerScanner);
+            }
+        }
+
+        [Fact]
         public void OpcionSinDedos_CompletaDeUnaVezYSiguienteAvisaEnroladoSinHuellas()
         {
             Muestras.Usar(Muestras.Huellas(1));

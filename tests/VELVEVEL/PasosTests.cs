@@ -76,6 +76,27 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
+        public void UserBio_UnaCorridaALaVezAunqueSeHayaCancelado()
+        {
+            Muestras.Usar(Muestras.Huellas(1, 2, 3, 4, 5, 6));
+            using (var bio = BioConLector())
+            {
+                bool terminado = false;
+                bio.Enrolado += (s, e) => terminado = true;
+                bio.ErrorEnrolamiento += (s, e) => terminado = true;
+                Assert.True(bio.IniciarCapturaParaDedo(2, 2));
+                Assert.False(bio.Verificar());
+                // Cancelled, the run is still ending its take: no second run starts beside it.
+                bio.Cancelar();
+                Assert.False(bio.Enrolar());
+                Esperar(() => terminado);
+                terminado = false;
+                Assert.True(bio.Enrolar());
+                Esperar(() => terminado);
+            }
+        }
+
+        [Fact]
         public void UserCam_TomaYGrabaLaFotoReducidaYEnTamanoCompleto()
         {
             Muestras.Usar("camara.png");

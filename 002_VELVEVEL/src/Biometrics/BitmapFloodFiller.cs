@@ -135,12 +135,13 @@ namespace Biometrics
 
             // By now bmp holds a new Bitmap built from the copy: a 24-bit image even when nothing
             // was filled. The object it referred to before is not disposed here.
+            // GDI deletes no object still selected into a DC: the original objects go back first.
+            SelectObject(hdcBmpCopy, hOldBrush);
             DeleteObject(hBrush);          // elimina el pincel que Usamos.
 
-            DeleteObject(SelectObject(hdcBmpCopy, hBrush));
-
-            DeleteObject(SelectObject(hdcBmpCopy, hBitmapCopy));
-            DeleteObject(SelectObject(hdc, hBmp));
+            SelectObject(hdcBmpCopy, hOldBmpCopy);
+            SelectObject(hdc, hOldBmp);
+            DeleteObject(hBmp);
 
             DeleteObject(hOldBrush);
             DeleteObject(bytes);

@@ -181,7 +181,9 @@ namespace Biometrics
                 SetBinarizeEnabled(binarizar);
                 DiagnosticLog.WriteLogEntry(StringTable.Text109(), $"{StringTable.Text115()}{binarizar}{StringTable.Text106()}{StringTable.Text116()}{StringTable.Text117()}{StringTable.Text118()}");
 
-                // Capture operations on this client time out after 10 seconds.
+                // Capture operations on this client time out after 10 seconds. A client left by a
+                // failed attempt is released before it is replaced.
+                _client?.Dispose();
                 _client = new NBiometricClient
                 {
                     UseDeviceManager = true,

@@ -349,6 +349,9 @@ namespace VELVEVEL
                 return;
             }
             disposedValue = true;
+            // Only a call still showing its form has an operation of its own in the shared client;
+            // any other operation there belongs to another instance.
+            bool operacionPropia = frRunt != null;
             try
             {
                 // Disposes the capture form if a call is still showing it; errors are ignored
@@ -360,9 +363,10 @@ namespace VELVEVEL
                 // Protección operativa: el recurso ya pudo haberse liberado externamente.
             }
             frRunt = null;
-            // Called on every first Dispose, whether or not a capture is running, with any
-            // exception ignored.
-            try { BiometricService.CancelOperation(); } catch { }
+            // Called on the first Dispose of an instance whose capture is running, with any
+            // exception ignored; the finalizer of a dropped instance cancels nothing.
+            if (operacionPropia)
+                try { BiometricService.CancelOperation(); } catch { }
             // Keeps the finalizer from running Dispose a second time once disposal was explicit.
             GC.SuppressFinalize(this);
         }

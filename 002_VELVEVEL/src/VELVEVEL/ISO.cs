@@ -561,11 +561,9 @@ namespace VELVEVEL
             templateISOCard[6] = checked((byte)System.Math.Round(Conversion.Val("&H30")));
             templateISOCard[7] = checked((byte)System.Math.Round(Conversion.Val("&H00")));
 
-            // The value stored is one less than the real array length. For 90 bytes it stores 89,
-            // written as bytes [0, 89] at offsets 10 and 11, with the high byte first, unlike the
-            // two-byte prefix.
-            ISORecordLength = ISORecordLength - 1;
-
+            // The value stored is the real array length. For 90 bytes it stores 90, written as
+            // bytes [0, 90] at offsets 10 and 11, with the high byte first, unlike the two-byte
+            // prefix.
             int byteMayor = ISORecordLength / 256;
             int byteMenor = ISORecordLength - (byteMayor * 256);
 

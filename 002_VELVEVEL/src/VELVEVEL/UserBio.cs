@@ -3,8 +3,8 @@
  * the scanner, the capture flags and the best sample so far, plus the events through which it
  * reports to the hosting form. Configuration properties write through to the biometric client only
  * once it exists, so values set earlier stay only in the local fields. The other parts of the
- * class share these fields. The flags _isCapturing and _reinitializingDevice gate new captures,
- * and _captureCts lets a running capture be stopped.
+ * class share these fields. The flags _isCapturing and _reinitializingDevice, and the task of the
+ * last run until it ends, gate new captures, and _captureCts lets a running capture be stopped.
  */
 namespace VELVEVEL;
 

@@ -60,13 +60,13 @@ public partial class UserBio : UserControl
   /// </summary>
   public bool IniciarCapturaParaDedo(int mano, int dedo)
   {
-    // While a run started here is active, a second call returns true without starting anything.
-    // This check looks only at _reinitializingDevice, not at the _isCapturing flag that
-    // EnrolarVerificar sets.
+    // While a run is active, a second call returns true without starting anything. A run counts
+    // as active until its task ends, whichever entry point started it and even after Cancelar or
+    // SuspenderLectorAsync have cleared the flags.
     DiagnosticLog.WriteLogEntry(StringTable.Text222(), StringTable.Text223() + mano + StringTable.Text224() + dedo + StringTable.Text225() + _reinitializingDevice);
 
     // Evitar solicitudes re-entrantes (early-return explícito)
-    if (_reinitializingDevice)
+    if (_reinitializingDevice || _captureTask?.IsCompleted == false)
       return true;
 
     if (!ReconocerDispositivo())
@@ -106,8 +106,8 @@ public partial class UserBio : UserControl
   {
     DiagnosticLog.WriteLogEntry(StringTable.Text226(), StringTable.Text227() + ENROLAR + StringTable.Text228() + _isCapturing + StringTable.Text106() + StringTable.Text229() + _mano + StringTable.Text230() + _dedo);
 
-    // Evitar solicitudes re-entrantes
-    if (_isCapturing)
+    // Evitar solicitudes re-entrantes: the previous run's task must have ended, as above.
+    if (_isCapturing || _captureTask?.IsCompleted == false)
       return false;
 
     if (!ReconocerDispositivo())
@@ -505,9 +505,11 @@ public partial class UserBio : UserControl
     try
     {
       // Convertir NImage (Neurotec) a bytes PNG, luego a Bitmap (System.Drawing)
+      // The bitmap is copied, because one read from a stream needs that stream as long as it lives.
       using (var ms = new MemoryStream(image.Save(Neurotec.Images.NImageFormat.Png).ToArray()))
+      using (var leido = new Bitmap(ms))
       {
-        return new Bitmap(ms);
+        return new Bitmap(leido);
       }
     }
     catch (Exception ex)
@@ -732,7 +734,7 @@ public partial class UserBio : UserControl
 
         // The token is not passed to the SDK, so only Cancelar's _bc.Cancel ends a capture that is
         // waiting here.
-        var captureTask = _bc.CreateTask(NBiometricOperations.Capture, _subject);
+        using var captureTask = _bc.CreateTask(NBiometricOperations.Capture, _subject);
         var captura = await _bc.PerformTaskAsync(captureTask);
 
         DiagnosticLog.WriteLogEntry(StringTable.CachedString741(), $"{StringTable.LoadString750()}{attempt}{StringTable.LoadString751()}{captura.Status}");
@@ -771,7 +773,7 @@ public partial class UserBio : UserControl
 
       // _lastImage already holds this capture's image at this point, and a failure below returns
       // with that image in place.
-      var templateTask = _bc.CreateTask(NBiometricOperations.CreateTemplate, _subject);
+      using var templateTask = _bc.CreateTask(NBiometricOperations.CreateTemplate, _subject);
       var plantilla = await _bc.PerformTaskAsync(templateTask);
 
       DiagnosticLog.WriteLogEntry(StringTable.CachedString741(), $"{StringTable.LoadString765()}{plantilla.Status}");

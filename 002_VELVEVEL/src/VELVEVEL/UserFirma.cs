@@ -228,6 +228,7 @@ namespace VELVEVEL
 
         private void BtnGrabar_Click(object sender, EventArgs e)
         {
+            string tempFile = null;
             try
             {
                 // A result of zero means no strokes; any other value is taken as signed.
@@ -249,7 +250,7 @@ namespace VELVEVEL
                 Directory.CreateDirectory(tempDir);
                 // The millisecond timestamp keeps files from back-to-back saves from sharing a
                 // name.
-                string tempFile = Path.Combine(tempDir, $"firma_{DateTime.Now:yyyyMMdd_HHmmssfff}.gif");
+                tempFile = Path.Combine(tempDir, $"firma_{DateTime.Now:yyyyMMdd_HHmmssfff}.gif");
                 axeSignCtrl.SaveToFile(tempFile, eSign.FILETYPE.FILETYPE_GIF);
 
                 // 2) Etiqueta en la esquina (estabilizada)
@@ -312,9 +313,6 @@ namespace VELVEVEL
                     firmaBase64 = Convert.ToBase64String(ms.ToArray());
                 }
 
-                // Limpieza temporal
-                try { File.Delete(tempFile); } catch { /* ignorar */ }
-
                 // Grabar is raised only after firmaBase64 holds the new image, so a handler
                 // reading FIRMA gets it.
                 lblStatusSaving.Visible = false;
@@ -330,7 +328,9 @@ namespace VELVEVEL
             finally
             {
                 // Runs after success, after an error and after the missing-signature return alike,
-                // so both buttons end enabled and the saving label hidden.
+                // so both buttons end enabled, the saving label hidden and the exported GIF gone.
+                // Limpieza temporal
+                try { File.Delete(tempFile); } catch { /* ignorar */ }
                 btnGrabar.Enabled = true;
                 btnLimpiar.Enabled = true;
                 lblStatusSaving.Visible = false;
@@ -350,7 +350,8 @@ namespace VELVEVEL
 
         /// <summary>
         /// The confirmation appears only when a signature has been saved; answering No does
-        /// nothing, and otherwise the pad is cleared before Volver and Cancelar fire.
+        /// nothing, and otherwise the pad and the saved signature are cleared before Volver and
+        /// Cancelar fire.
         /// </summary>
         private void BtnVolver_Click(object sender, EventArgs e)
         {
@@ -366,6 +367,8 @@ namespace VELVEVEL
             if (clear)
             {
                 try { axeSignCtrl.ClearSign(); } catch { /* ignorar */ }
+                // La firma grabada se pierde, como se le dijo al usuario.
+                firmaBase64 = string.Empty;
 
                 lblStatusSaving.Visible = true;
                 this.Refresh();

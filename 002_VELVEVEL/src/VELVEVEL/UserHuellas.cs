@@ -316,6 +316,11 @@ namespace VELVEVEL
                 // callers of the async form take at least this long.
                 await Task.Delay(10000);
 
+                // Hidden during the wait, the reader was suspended (or handed to the camera) and
+                // stays so; showing the control again starts a new attempt.
+                if (!Visible)
+                    return;
+
                 bool listo = await userHander.EnsureReadyAsync();
                 // The text is cleared and then set, so TextChanged fires twice and the colour is
                 // worked out again for the final text.
@@ -460,12 +465,20 @@ namespace VELVEVEL
                         PicMano2.Image = userHander.ImagenSimple(1);
 
                     // These two options enable fingers of only one hand (the first five flags or
-                    // the last five), so a single print completes enrolment; every other option
-                    // waits for the second Enrolado event.
+                    // the last five), so a single print completes enrolment, as two do below: only
+                    // with its image and the merged template non-empty. Every other option waits
+                    // for the second Enrolado event.
                     if (RbDedoMenniqueIzquierdo.Checked || RbAmbasManos.Checked)
                     {
-                        MarcarEnrolamientoCompleto();
-                        userHander.EscribirMensaje = StringTable.CachedString593();
+                        if (!string.IsNullOrEmpty(Huella1) && !string.IsNullOrEmpty(RTemplate))
+                        {
+                            MarcarEnrolamientoCompleto();
+                            userHander.EscribirMensaje = StringTable.CachedString593();
+                        }
+                        else
+                        {
+                            userHander.EscribirMensaje = StringTable.CachedString596();
+                        }
                     }
                     else
                     {
