@@ -505,7 +505,7 @@ public partial class UserBio : UserControl
     try
     {
       // Convertir NImage (Neurotec) a bytes PNG, luego a Bitmap (System.Drawing)
-      // The bitmap is copied, because one read from a stream needs that stream as long as it lives.
+      // A Bitmap read from a stream needs that stream for its whole life, so a copy is returned.
       using (var ms = new MemoryStream(image.Save(Neurotec.Images.NImageFormat.Png).ToArray()))
       using (var leido = new Bitmap(ms))
       {

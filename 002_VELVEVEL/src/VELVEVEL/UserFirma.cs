@@ -328,8 +328,8 @@ namespace VELVEVEL
             finally
             {
                 // Runs after success, after an error and after the missing-signature return alike,
-                // so both buttons end enabled, the saving label hidden and the exported GIF gone.
-                // Limpieza temporal
+                // so both buttons end enabled and the saving label hidden.
+                // Limpieza temporal, también si algo falló
                 try { File.Delete(tempFile); } catch { /* ignorar */ }
                 btnGrabar.Enabled = true;
                 btnLimpiar.Enabled = true;
