@@ -8,7 +8,7 @@ namespace SOLVERIX.S20.Ayudantes.Utilidades
 {
     public class ScannerUtil
     {
-        public static bool GetGetCurrentScanner(HidScanner mHidScanner, out HidScanner Scanner)
+        public static bool GetCurrentScanner(HidScanner mHidScanner, out HidScanner Scanner)
         {
             int iDeviceCount = mHidScanner != null ? mHidScanner.GetDeviceCount() : 0;
 

@@ -150,9 +150,9 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
 
             if (ValidarDispositivo())
             {
-                var FormPrincipalSiHayDispositivo = new AutenticacionPresentador();
+                var presentador = new AutenticacionPresentador();
                 Autenticacion respAutenticacion =
-                    FormPrincipalSiHayDispositivo.DesplegarFormPrincipal();
+                    presentador.DesplegarFormPrincipal();
                 resultado = respAutenticacion.Resultado;
                 numeroDedo1 = respAutenticacion.NumeroDedo1 == null
                               ? "" : respAutenticacion.NumeroDedo1;
@@ -236,9 +236,9 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
                 //Validar Dispositivo
                 if (ValidarDispositivo())
                 {
-                    var FormPrincipalSiHayDispositivo = new EnrolamientoPresentador();
+                    var presentador = new EnrolamientoPresentador();
                     Enrolamiento respEnrolamiento =
-                        FormPrincipalSiHayDispositivo.DesplegarFormPrincipal(arrayEntrada);
+                        presentador.DesplegarFormPrincipal(arrayEntrada);
                     resultado = respEnrolamiento.Resultado;
                     resultadoEnrolamiento = respEnrolamiento.Resultado;
                     resultado = resultadoEnrolamiento;
@@ -401,8 +401,8 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
 
                     // Combined template is finger 1 followed by finger 2, each with its own length
                     // prefix. If a finger has no capture, its empty array adds nothing.
-                    var bencimaLoco = templateRunt1.Concat(templateRunt2).ToArray();
-                    _Template = Convert.ToBase64String(bencimaLoco);
+                    var templateCombinado = templateRunt1.Concat(templateRunt2).ToArray();
+                    _Template = Convert.ToBase64String(templateCombinado);
                 }
                 else
                 {
@@ -465,8 +465,8 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
                     }
                     #endregion
 
-                    var bencimaLoco = templateRunt1.Concat(templateRunt2).ToArray();
-                    _Template = Convert.ToBase64String(bencimaLoco);
+                    var templateCombinado = templateRunt1.Concat(templateRunt2).ToArray();
+                    _Template = Convert.ToBase64String(templateCombinado);
                 }
                 else
                 {
@@ -559,7 +559,7 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
             HidScanner device;
             // The current scanner must be resolved before counting devices. The serial is taken
             // from the resolved device, not from mHidScanner.
-            if (!ScannerUtil.GetGetCurrentScanner(mHidScanner, out device))
+            if (!ScannerUtil.GetCurrentScanner(mHidScanner, out device))
             {
                 return false;
             }
@@ -689,7 +689,7 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
             }
 
             HidScanner device;
-            if (ScannerUtil.GetGetCurrentScanner(mHidScanner, out device) &&
+            if (ScannerUtil.GetCurrentScanner(mHidScanner, out device) &&
                 mHidScanner.GetDeviceCount() > 0)
             {
                 return ScannerUtil.GetSerial(device);

@@ -463,8 +463,8 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             this.Name = "FrmCapturaBase";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Resultado Capturas";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmEnrolamiento_FormClosing);
-            this.Load += new System.EventHandler(this.FrmEnrolamiento_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmCapturaBase_FormClosing);
+            this.Load += new System.EventHandler(this.FrmCapturaBase_Load);
             this.gbHuella.ResumeLayout(false);
             this.gbHuella.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pbxDerecha)).EndInit();

@@ -112,7 +112,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
         /// <summary>
         /// Starts with no captures and Accept disabled until AnalizarRespuesta allows it.
         /// </summary>
-        private void FrmEnrolamiento_Load(object sender, EventArgs e)
+        private void FrmCapturaBase_Load(object sender, EventArgs e)
         {
             this.Capturas = null;
             this.btnAceptar.Enabled = false;
@@ -210,7 +210,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             this.DialogResult = DialogResult.OK;
         }
 
-        private void FrmEnrolamiento_FormClosing(object sender, FormClosingEventArgs e)
+        private void FrmCapturaBase_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Any close with a known reason, including the X button, resets every result to empty
             // and Resultado to "0". After a capture session, only a form accepted with
@@ -427,25 +427,25 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
         /// </summary>
         void AnalizarRespuesta()
         {
-            bool flag = true;            
+            bool capturasCompletas = true;            
             if (Entrada[0] && !capturaBC2DExitosa) //BC2D
             {                
-                flag = false;
+                capturasCompletas = false;
             }
             if (Entrada[1] && !capturaFirmaExitosa) //Firma
             {
-                flag = false;
+                capturasCompletas = false;
             }
             if (Entrada[2] && !capturaFotoExitosa) //Foto
             {
-                flag = false;
+                capturasCompletas = false;
             }
             if (Entrada[3] && !capturaHuellasExitosa) //Huellas
             {
-                flag = false;
+                capturasCompletas = false;
             }            
-            this.btnAceptar.Enabled = flag;
-            if (flag)
+            this.btnAceptar.Enabled = capturasCompletas;
+            if (capturasCompletas)
             {
                 Resultado = "1";
                 this.btnAceptar.Focus();

@@ -152,7 +152,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             {   
                 Com.Suprema.HidScanner mSelScanner;
                 // If no current scanner is found, nothing starts and no callback follows.
-                if (ScannerUtil.GetGetCurrentScanner(mHidScanner, out mSelScanner))
+                if (ScannerUtil.GetCurrentScanner(mHidScanner, out mSelScanner))
                 {
                     if (string.IsNullOrEmpty(SerialHuellero))
                     {
@@ -222,7 +222,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
                 if (continua)
                 {
                     Com.Suprema.HidScanner mSelScanner;
-                    if (ScannerUtil.GetGetCurrentScanner(mHidScanner, out mSelScanner))
+                    if (ScannerUtil.GetCurrentScanner(mHidScanner, out mSelScanner))
                     {
                         // The stream stays open because Image.FromStream needs it for the image's
                         // lifetime. ToArray returns the whole buffer whatever the stream position.

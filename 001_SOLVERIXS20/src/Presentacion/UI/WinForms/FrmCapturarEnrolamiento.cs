@@ -186,7 +186,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             try
             {
                 Com.Suprema.HidScanner mSelScanner;
-                if (ScannerUtil.GetGetCurrentScanner(mHidScanner, out mSelScanner))
+                if (ScannerUtil.GetCurrentScanner(mHidScanner, out mSelScanner))
                 {
 
                     // These settings line up with the matcher settings below (template type 2002,
@@ -252,7 +252,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
                 if (continua)
                 {
                     Com.Suprema.HidScanner mSelScanner;
-                    if (ScannerUtil.GetGetCurrentScanner(mHidScanner, out mSelScanner))
+                    if (ScannerUtil.GetCurrentScanner(mHidScanner, out mSelScanner))
                     {
                         // The stream stays open because Image.FromStream needs it for the image's
                         // lifetime.

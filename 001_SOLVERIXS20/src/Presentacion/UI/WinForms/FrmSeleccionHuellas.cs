@@ -40,7 +40,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             Capturas = null;
             var escaner = new Com.Suprema.HidScanner();
             Com.Suprema.HidScanner seleccionado;
-            if (ScannerUtil.GetGetCurrentScanner(escaner, out seleccionado))
+            if (ScannerUtil.GetCurrentScanner(escaner, out seleccionado))
             {
                 SerialHuellero = ScannerUtil.GetSerial(seleccionado);
             }
