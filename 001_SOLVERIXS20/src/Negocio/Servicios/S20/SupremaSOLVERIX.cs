@@ -239,7 +239,6 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
                     var presentador = new EnrolamientoPresentador();
                     Enrolamiento respEnrolamiento =
                         presentador.DesplegarFormPrincipal(arrayEntrada);
-                    resultado = respEnrolamiento.Resultado;
                     resultadoEnrolamiento = respEnrolamiento.Resultado;
                     resultado = resultadoEnrolamiento;
                     numeroDedo1 = respEnrolamiento.NumeroDedo1 == null
@@ -280,7 +279,6 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
                         if (capturas1 != null && capturas1.Count > 0)
                         {
                             //Se toma la primera captura con mejor calidad
-                            capturas1.OrderByDescending(x => x.Calidad).ThenBy(x => x.Calidad).First();
                             // Only the highest-quality capture is kept. With equal quality, the
                             // first one in list order wins.
                             _Huella1 = capturas1.OrderByDescending(x => x.Calidad).FirstOrDefault().Imagen;
@@ -296,7 +294,6 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
                         if (capturas2 != null && capturas2.Count > 0)
                         {
                             //Se toma la primera captura con mejor calidad
-                            capturas2.OrderByDescending(x => x.Calidad).ThenBy(x => x.Calidad).First();
                             _Huella2 = capturas2.OrderByDescending(x => x.Calidad).FirstOrDefault().Imagen;
                         }
 
@@ -380,7 +377,6 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
                     byte[] templateRunt2 = new byte[] { };
                     if (capturas1 != null && capturas1.Count() > 0)
                     {
-                        capturas1.OrderByDescending(x => x.Calidad).ThenBy(x => x.Calidad).First();
                         var template1 = capturas1.OrderByDescending(x => x.Calidad).FirstOrDefault().Template;
                         templateRunt1 = GetRuntTemplate(template1);
                         _Huella1 = Convert.ToBase64String(templateRunt1);
@@ -392,7 +388,6 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
 
                     if (capturas2 != null && capturas2.Count() > 0)
                     {
-                        capturas2.OrderByDescending(x => x.Calidad).ThenBy(x => x.Calidad).First();
                         var template2 = capturas2.OrderByDescending(x => x.Calidad).FirstOrDefault().Template;
                         templateRunt2 = GetRuntTemplate(template2);
                         _Huella2 = Convert.ToBase64String(templateRunt2);
@@ -446,7 +441,6 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
                     byte[] templateRunt2 = new byte[] { };
                     if (capturas1 != null && capturas1.Count() > 0)
                     {
-                        capturas1.OrderByDescending(x => x.Calidad).ThenBy(x => x.Calidad).First();
                         var template1 = capturas1.OrderByDescending(x => x.Calidad).FirstOrDefault().Template;
                         templateRunt1 = GetRuntTemplate(template1);
                         _Huella1 = Convert.ToBase64String(templateRunt1);
@@ -458,7 +452,6 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
 
                     if (capturas2 != null && capturas2.Count() > 0)
                     {
-                        capturas2.OrderByDescending(x => x.Calidad).ThenBy(x => x.Calidad).First();
                         var template2 = capturas2.OrderByDescending(x => x.Calidad).FirstOrDefault().Template;
                         templateRunt2 = GetRuntTemplate(template2);
                         _Huella2 = Convert.ToBase64String(templateRunt2);
@@ -490,13 +483,11 @@ namespace SOLVERIX.S20.Negocio.Servicios.S20
         /// <returns></returns>
         private byte[] GetRuntTemplate(byte[] localTemplate)
         {
-            byte[] colaboradorTemplate = new byte[] { };
-
             // Verificar la cantidad de minucias
             int tamanhoMinucias = localTemplate[27];
 
             // Creacion de longitud de array
-            colaboradorTemplate = new byte[(tamanhoMinucias * 5) + 2];
+            byte[] colaboradorTemplate = new byte[(tamanhoMinucias * 5) + 2];
 
             // Asignacion del tamano
             var tamanhoBytes = Convert.ToByte((tamanhoMinucias * 5) % 256);

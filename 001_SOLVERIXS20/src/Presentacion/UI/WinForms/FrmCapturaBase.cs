@@ -145,17 +145,15 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
                     
                 if (izquierda != null)
                 {
-                    Byte[] bytes = new byte[izquierda.Imagen.Length];
-                    bytes = Convert.FromBase64String(izquierda.Imagen);
-                    this.pbxIzquierda.Image = new Bitmap((Bitmap)Image.FromStream(new MemoryStream(bytes)));
+                    Byte[] bytes = Convert.FromBase64String(izquierda.Imagen);
+                    this.pbxIzquierda.Image = new Bitmap(Image.FromStream(new MemoryStream(bytes)));
                     NumeroDedo2 = izquierda.NumeroDedo.ToString();
                 }
 
                 if (derecha != null)
                 {
-                    Byte[] bytes = new byte[derecha.Imagen.Length];
-                    bytes = Convert.FromBase64String(derecha.Imagen);
-                    this.pbxDerecha.Image = new Bitmap((Bitmap)Image.FromStream(new MemoryStream(bytes)));
+                    Byte[] bytes = Convert.FromBase64String(derecha.Imagen);
+                    this.pbxDerecha.Image = new Bitmap(Image.FromStream(new MemoryStream(bytes)));
                     NumeroDedo1 = derecha.NumeroDedo.ToString();
                 }
             }
@@ -255,7 +253,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
                 Byte[] imageBytes = (Byte[])((IesCapture)_epadCapture).GetImageBytes(260, 178, FILETYPE.GIF, 100, 0);
                 Firma = Convert.ToBase64String(imageBytes);
                 capturaFirmaExitosa = true;                
-                this.pbxFirma.Image = new Bitmap((Bitmap)Image.FromStream(new MemoryStream(imageBytes)));
+                this.pbxFirma.Image = new Bitmap(Image.FromStream(new MemoryStream(imageBytes)));
             }
             else
             {
@@ -410,7 +408,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             if (!String.IsNullOrEmpty(Foto))
             {
                 this.capturaFotoExitosa = true;
-                this.pbxFoto.Image = new Bitmap((Bitmap)Image.FromStream(new MemoryStream(imageBytes)));
+                this.pbxFoto.Image = new Bitmap(Image.FromStream(new MemoryStream(imageBytes)));
             }
             else
             {
