@@ -163,8 +163,8 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
                     // stay comparable.
                     mSelScanner.SetImageFormat(1);
                     mSelScanner.SetWSQCompRatio(System.Text.Encoding.UTF8.GetBytes("2.25000"));
-                    mSelScanner.SetTemplateFormat(2002);
-                    mSelScanner.SetTemplateSize(1024);
+                    mSelScanner.SetTemplateFormat(Constantes.TEMPLATE_TYPE);
+                    mSelScanner.SetTemplateSize(Constantes.MAX_TEMPLATE_SIZE);
                     mSelScanner.SetCaptureTimeout(5000);
                     mSelScanner.SetLFDLevel(2);
                     mSelScanner.SetCaptureSensitivity(2);

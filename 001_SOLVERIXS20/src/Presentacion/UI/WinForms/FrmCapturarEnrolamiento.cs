@@ -193,8 +193,8 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
                     // security level 4). Change them together so templates stay comparable.
                     mSelScanner.SetImageFormat(1);
                     mSelScanner.SetWSQCompRatio(System.Text.Encoding.UTF8.GetBytes("2.25000"));
-                    mSelScanner.SetTemplateFormat(2002);
-                    mSelScanner.SetTemplateSize(1024);
+                    mSelScanner.SetTemplateFormat(Constantes.TEMPLATE_TYPE);
+                    mSelScanner.SetTemplateSize(Constantes.MAX_TEMPLATE_SIZE);
                     mSelScanner.SetCaptureTimeout(5000);
                     mSelScanner.SetLFDLevel(2);
                     mSelScanner.SetCaptureSensitivity(2);
@@ -361,7 +361,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             try
             {
                 Suprema.UFMatcher matcher = new Suprema.UFMatcher();
-                 matcher.nTemplateType = 2002;
+                 matcher.nTemplateType = Constantes.TEMPLATE_TYPE;
                 matcher.SecurityLevel = 4;
                 matcher.FastMode = true;
 
@@ -406,7 +406,7 @@ namespace SOLVERIX.S20.Presentacion.UI.WinForms
             try
             {
                 Suprema.UFMatcher matcher = new Suprema.UFMatcher();
-                matcher.nTemplateType = 2002;
+                matcher.nTemplateType = Constantes.TEMPLATE_TYPE;
                 matcher.SecurityLevel = 4;
                 matcher.FastMode = true;
 
