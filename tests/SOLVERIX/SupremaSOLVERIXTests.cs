@@ -37,7 +37,7 @@ namespace Pruebas.SOLVERIX
         }
 
         [Fact]
-        public void J1_ValidarDispositivo_VerdaderoConHuelleroFalsoSinEl()
+        public void ValidarDispositivo_VerdaderoConHuelleroFalsoSinEl()
         {
             Muestras.Usar(Muestras.Huellas(1));
             Assert.True(new SupremaSOLVERIX().ValidarDispositivo());
@@ -46,7 +46,7 @@ namespace Pruebas.SOLVERIX
         }
 
         [Fact]
-        public void J2_Enrolar_CapturaLosCuatroGruposYSellaLaRespuesta()
+        public void Enrolar_CapturaLosCuatroGruposYSellaLaRespuesta()
         {
             Muestras.Usar(Muestras.Huellas(1, 2, 3, 4, 5, 6).Concat(new[] { "bc2d.bin", "firma.png", "camara.png" }).ToArray());
             var solverix = new SupremaSOLVERIX();
@@ -84,7 +84,7 @@ namespace Pruebas.SOLVERIX
         }
 
         [Fact]
-        public void J2_Enrolar_SinHuellasConservaFirmaYCodigoDeBarras()
+        public void Enrolar_SinHuellasConservaFirmaYCodigoDeBarras()
         {
             Muestras.Usar(Muestras.Huellas(1).Concat(new[] { "bc2d.bin", "firma.png", "camara.png" }).ToArray());
             var solverix = new SupremaSOLVERIX();
@@ -109,7 +109,7 @@ namespace Pruebas.SOLVERIX
         [InlineData("<2><0><0><0>")]
         [InlineData("<0><0><0><0>")]
         [InlineData("")]
-        public void J2_Enrolar_EntradaRechazadaDaCamposVacios(string entrada)
+        public void Enrolar_EntradaRechazadaDaCamposVacios(string entrada)
         {
             Muestras.Usar(Muestras.Huellas(1));
             var campos = Campos(new SupremaSOLVERIX().Enrolar(SecurityUtils.ConvertStringToSecureString(entrada)));
@@ -123,7 +123,7 @@ namespace Pruebas.SOLVERIX
         }
 
         [Fact]
-        public void J2_Enrolar_CancelarLimpiaTodo()
+        public void Enrolar_CancelarLimpiaTodo()
         {
             Muestras.Usar(Muestras.Huellas(1).Concat(new[] { "bc2d.bin" }).ToArray());
             var solverix = new SupremaSOLVERIX();
@@ -141,7 +141,7 @@ namespace Pruebas.SOLVERIX
         }
 
         [Fact]
-        public void J3_AutenticarCiudadano_UnaHuellaPorDedoYTemplateConvertido()
+        public void AutenticarCiudadano_UnaHuellaPorDedoYTemplateConvertido()
         {
             Muestras.Usar(Muestras.Huellas(1, 4));
             var solverix = new SupremaSOLVERIX();
@@ -171,7 +171,7 @@ namespace Pruebas.SOLVERIX
         }
 
         [Fact]
-        public void J4_ValidarSPP_ElServidorDeLicenciasRechaza()
+        public void ValidarSPP_ElServidorDeLicenciasRechaza()
         {
             Assert.Equal(0, ServicioSPP.ValidarSPP("S20-0001234"));
         }
