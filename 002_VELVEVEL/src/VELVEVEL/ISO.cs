@@ -60,9 +60,9 @@ namespace VELVEVEL
             {
                 tempISOCard = ConformarTemplate((byte[])ColeccionTemplates[i]);
 
-                // CopyArray keeps the old contents while growing the buffer by the size of the new
+                // Resize keeps the old contents while growing the buffer by the size of the new
                 // piece. The Array.Copy below then fills the tail.
-                templateConsolidado = (byte[])Microsoft.VisualBasic.CompilerServices.Utils.CopyArray((System.Array)templateConsolidado, new byte[templateConsolidado.Length + tempISOCard.Length - 1 + 1]);
+                System.Array.Resize(ref templateConsolidado, templateConsolidado.Length + tempISOCard.Length);
 
                 System.Array.Copy(tempISOCard, 0, templateConsolidado, ContadorBytes, tempISOCard.Length);
                 // The offset for the next piece equals the total written so far. For example, two
@@ -94,7 +94,7 @@ namespace VELVEVEL
 
             // The array is two bytes longer than the body: the prefix comes first and the body
             // starts at offset 2.
-            templateResultado = new byte[templateISOCard.Length + 1 + 1];
+            templateResultado = new byte[templateISOCard.Length + 2];
 
             System.Array.Copy(tempLongitud, templateResultado, 2);
 
@@ -110,10 +110,10 @@ namespace VELVEVEL
         /// <returns></returns>
         private byte[] Convert_ISORecord2ISOCard(byte[] Template)
         {
-            MinuciasISOCardNormal tronco;
+            MinuciasISOCardNormal minucia;
 
+            byte[] minuciasISORecord;
             byte[] templateISOCard;
-            byte[] templateISORecord;
             byte[] Dedo = new byte[1];
             byte[] cargaUtil;
             byte[] cargaUtilOrdenada;
@@ -132,14 +132,14 @@ namespace VELVEVEL
             int lenTemplateISORecordOrdenado = checked(conteoMinucias * 6);
             int lenCargaUtil = checked(conteoMinucias * 5);
 
-            // templateISOCard receives the raw six-byte groups and templateISORecord receives the
-            // five-byte output, whatever their names suggest.
-            templateISOCard = new byte[lenTemplateISORecordOrdenado - 1 + 1];
-            templateISORecord = new byte[lenCargaUtil - 1 + 1];
+            // minuciasISORecord receives the raw six-byte groups and templateISOCard receives the
+            // five-byte output.
+            minuciasISORecord = new byte[lenTemplateISORecordOrdenado];
+            templateISOCard = new byte[lenCargaUtil];
 
             //Organizo el template que entrega el hardware de 6 bytes por minucia
             //a minucia y que quepa en el formato de 5 bytes por minucia
-            System.Array.Copy(Template, 28, templateISOCard, 0, lenTemplateISORecordOrdenado);
+            System.Array.Copy(Template, 28, minuciasISORecord, 0, lenTemplateISORecordOrdenado);
 
             cargaUtilOrdenada = new byte[0];
             cargaUtil = new byte[5]; //es el tamanio de la carga util por cada array
@@ -153,7 +153,7 @@ namespace VELVEVEL
             for (i = 0; (i <= CantidadMinucias); i++)
             {
                 farray = checked(i * 6); //es el tamanios de minucia por array
-                System.Array.Copy(templateISOCard, farray, cargaUtil, 0, 5);
+                System.Array.Copy(minuciasISORecord, farray, cargaUtil, 0, 5);
 
                 // The cargaUtil buffer is reused on every pass. This works because HallarMinucia
                 // receives the bytes by value and stores copies in the struct.
@@ -172,22 +172,22 @@ namespace VELVEVEL
                 farray = checked((j - 1) * 5);
                 // Casting to the nullable struct unboxes the item. A null item would become a
                 // default minutia.
-                tronco = (MinuciasISOCardNormal?)ColeccionMinucias[j] ?? default(MinuciasISOCardNormal);
-                cargaUtil[0] = tronco.Dato1;
-                cargaUtil[1] = tronco.Dato2;
-                cargaUtil[2] = tronco.Dato3;
-                cargaUtil[3] = tronco.Dato4;
-                cargaUtil[4] = tronco.Dato5;
+                minucia = (MinuciasISOCardNormal?)ColeccionMinucias[j] ?? default(MinuciasISOCardNormal);
+                cargaUtil[0] = minucia.Dato1;
+                cargaUtil[1] = minucia.Dato2;
+                cargaUtil[2] = minucia.Dato3;
+                cargaUtil[3] = minucia.Dato4;
+                cargaUtil[4] = minucia.Dato5;
 
                 // Each sorted minutia goes to slot (j - 1) * 5, so the first Collection item lands
                 // at offset 0.
-                System.Array.Copy(cargaUtil, 0, templateISORecord, farray, 5);
+                System.Array.Copy(cargaUtil, 0, templateISOCard, farray, 5);
             }
 
             ColeccionMinucias.Clear();
             ColeccionMinucias = null;
 
-            return templateISORecord;
+            return templateISOCard;
         }
 
         /// <summary>
@@ -273,8 +273,8 @@ namespace VELVEVEL
         {
             // The order of these two calls matters: sorting by X only swaps neighbours that have
             // equal Y, so it depends on the Y pass having grouped them first.
-            ColeccionMinucias = (Microsoft.VisualBasic.Collection)this.Ordenamiento_Y(ColeccionMinucias);
-            ColeccionMinucias = (Microsoft.VisualBasic.Collection)this.Ordenamiento_X(ColeccionMinucias);
+            ColeccionMinucias = this.Ordenamiento_Y(ColeccionMinucias);
+            ColeccionMinucias = this.Ordenamiento_X(ColeccionMinucias);
 
             return ColeccionMinucias;
         }
@@ -294,7 +294,7 @@ namespace VELVEVEL
             for (j = CantidadMinucias2; j <= CountMinucias; j++)
             {
                 Indice = this.HallarCoorYMinima(ColeccionMinucias);
-                ColeccionOrdenada.Add(RuntimeHelpers.GetObjectValue(ColeccionMinucias[Indice]), null, null, null);
+                ColeccionOrdenada.Add(ColeccionMinucias[Indice], null, null, null);
                 // Remove shifts the remaining one-based indexes down, so the next
                 // HallarCoorYMinima call scans the shorter list from 1 again.
                 ColeccionMinucias.Remove(Indice);
@@ -319,9 +319,9 @@ namespace VELVEVEL
                 CoorYMenor = minucia.Y;
 
                 int CantidadMinucias2 = 2;
-                int countMinuicas = ColeccionMinucias.Count;
+                int countMinucias = ColeccionMinucias.Count;
                 int i;
-                for (i = CantidadMinucias2; i <= countMinuicas; i++)
+                for (i = CantidadMinucias2; i <= countMinucias; i++)
                 {
                     tempMinucia = (MinuciasISOCardNormal?)ColeccionMinucias[i] ?? default(MinuciasISOCardNormal);
                     // The comparison is strict, so among equal Y values the earliest item wins.
@@ -389,12 +389,12 @@ namespace VELVEVEL
             for (i = 1; i <= ei; i++)
             {
                 if (i == Indice)
-                    ColeccionTemporal.Add(RuntimeHelpers.GetObjectValue(ColeccionMinucias[i + 1]), null, null, null);
+                    ColeccionTemporal.Add(ColeccionMinucias[i + 1], null, null, null);
                 else if (i == Indice + 1)
-                    ColeccionTemporal.Add(RuntimeHelpers.GetObjectValue(ColeccionMinucias[i - 1]), null, null, null);
+                    ColeccionTemporal.Add(ColeccionMinucias[i - 1], null, null, null);
                 else
                 {
-                    ColeccionTemporal.Add(RuntimeHelpers.GetObjectValue(ColeccionMinucias[i]), null, null, null);
+                    ColeccionTemporal.Add(ColeccionMinucias[i], null, null, null);
                 }
             }
 
@@ -409,21 +409,18 @@ namespace VELVEVEL
         private byte[] LongitudTemplate(byte[] Template)
         {
 
-            int ByteMayor;
-            byte[] LongitudTemplete;
+            int ByteMenor;
 
             // The first byte is the length modulo 256 and the second is the length divided by 256.
             // For example, 300 gives [44, 1], with the low byte first.
-            int tempForByMa = (Template.Length) / 256;
-            ByteMayor = checked((int)Template.Length - (tempForByMa * 256));
+            int ByteMayor = (Template.Length) / 256;
+            ByteMenor = checked((int)Template.Length - (ByteMayor * 256));
 
             byte[] temp = new byte[2];
-            temp[0] = checked((byte)ByteMayor);
-            temp[1] = checked((byte)tempForByMa);
+            temp[0] = checked((byte)ByteMenor);
+            temp[1] = checked((byte)ByteMayor);
 
-            LongitudTemplete = temp;
-
-            return LongitudTemplete;
+            return temp;
         }
 
         /// <summary>
@@ -481,7 +478,7 @@ namespace VELVEVEL
 
             if (longTemplate > 0)
             {
-                byte[] templateRecortado = new byte[longTemplate - 1 + 1];
+                byte[] templateRecortado = new byte[longTemplate];
                 // If the prefix promises more bytes than remain after it, Array.Copy throws
                 // ArgumentException.
                 System.Array.Copy(tempRestante, 2, templateRecortado, 0, longTemplate);
@@ -497,7 +494,7 @@ namespace VELVEVEL
             {
                 // The new size works out to Length - longTemplate, exactly the bytes left after
                 // this piece.
-                byte[] templateRestante = new byte[tempRestante.Length - (longTemplate + 1) + 1];
+                byte[] templateRestante = new byte[tempRestante.Length - longTemplate];
 
                 System.Array.Copy(tempRestante, longTemplate, templateRestante, 0, tempRestante.Length - longTemplate);
                 tempRestante = templateRestante;
@@ -519,7 +516,7 @@ namespace VELVEVEL
         {
             // Any bytes left over after whole groups of five are ignored.
             int NumeroBytes = Template.Length / 5; //se obtiene la cantidad de minucias
-            byte[] templateISOCard;
+            byte[] templateISORecord;
 
             int farray;
             int tarray;
@@ -529,7 +526,7 @@ namespace VELVEVEL
             int arrayLength = checked(NumeroBytes * 6),
                 ISORecordLength = arrayLength + 30;
 
-            byte[] MinuciasISORecord = new byte[arrayLength - 1 + 1];
+            byte[] MinuciasISORecord = new byte[arrayLength];
             byte[] MinuciasISOCard = new byte[5];
 
             int i;
@@ -546,20 +543,18 @@ namespace VELVEVEL
                 System.Array.Copy(MinuciasISOCard, 0, MinuciasISORecord, tarray, 5);
             }
 
-            templateISOCard = new byte[ISORecordLength - 1 + 1];
-            System.Array.Copy(MinuciasISORecord, 0, templateISOCard, 28, MinuciasISORecord.Length);
+            templateISORecord = new byte[ISORecordLength];
+            System.Array.Copy(MinuciasISORecord, 0, templateISORecord, 28, MinuciasISORecord.Length);
 
-            // Conversion.Val reads the VB "&H" hex text as a double, which is then rounded and
-            // range-checked into a byte. These header constants are fixed and do not depend on the
-            // input.
-            templateISOCard[0] = checked((byte)System.Math.Round(Conversion.Val("&H46")));
-            templateISOCard[1] = checked((byte)System.Math.Round(Conversion.Val("&H4D")));
-            templateISOCard[2] = checked((byte)System.Math.Round(Conversion.Val("&H52")));
-            templateISOCard[3] = checked((byte)System.Math.Round(Conversion.Val("&H00")));
-            templateISOCard[4] = checked((byte)System.Math.Round(Conversion.Val("&H20")));
-            templateISOCard[5] = checked((byte)System.Math.Round(Conversion.Val("&H32")));
-            templateISOCard[6] = checked((byte)System.Math.Round(Conversion.Val("&H30")));
-            templateISOCard[7] = checked((byte)System.Math.Round(Conversion.Val("&H00")));
+            // These header constants are fixed and do not depend on the input.
+            templateISORecord[0] = 0x46;
+            templateISORecord[1] = 0x4D;
+            templateISORecord[2] = 0x52;
+            templateISORecord[3] = 0x00;
+            templateISORecord[4] = 0x20;
+            templateISORecord[5] = 0x32;
+            templateISORecord[6] = 0x30;
+            templateISORecord[7] = 0x00;
 
             // The value stored is the real array length. For 90 bytes it stores 90, written as
             // bytes [0, 90] at offsets 10 and 11, with the high byte first, unlike the two-byte
@@ -568,29 +563,29 @@ namespace VELVEVEL
             int byteMenor = ISORecordLength - (byteMayor * 256);
 
             // Bytes 12, 13 and 23 to 26 are never assigned, so they stay zero.
-            templateISOCard[8] = 0;
-            templateISOCard[9] = 0;
-            templateISOCard[10] = checked((byte)byteMayor);
-            templateISOCard[11] = checked((byte)byteMenor);
+            templateISORecord[8] = 0;
+            templateISORecord[9] = 0;
+            templateISORecord[10] = checked((byte)byteMayor);
+            templateISORecord[11] = checked((byte)byteMenor);
 
-            templateISOCard[14] = checked((byte)System.Math.Round(Conversion.Val("&H01")));
-            templateISOCard[15] = checked((byte)System.Math.Round(Conversion.Val("&HF4")));
+            templateISORecord[14] = 0x01;
+            templateISORecord[15] = 0xF4;
 
-            templateISOCard[16] = checked((byte)System.Math.Round(Conversion.Val("&H01")));
-            templateISOCard[17] = checked((byte)System.Math.Round(Conversion.Val("&HF4")));
+            templateISORecord[16] = 0x01;
+            templateISORecord[17] = 0xF4;
 
-            templateISOCard[18] = checked((byte)System.Math.Round(Conversion.Val("&H00")));
-            templateISOCard[19] = checked((byte)System.Math.Round(Conversion.Val("&HC5")));
+            templateISORecord[18] = 0x00;
+            templateISORecord[19] = 0xC5;
 
-            templateISOCard[20] = checked((byte)System.Math.Round(Conversion.Val("&H00")));
-            templateISOCard[21] = checked((byte)System.Math.Round(Conversion.Val("&HC5")));
+            templateISORecord[20] = 0x00;
+            templateISORecord[21] = 0xC5;
 
-            templateISOCard[22] = checked((byte)System.Math.Round(Conversion.Val("&H01")));
+            templateISORecord[22] = 0x01;
 
             // A count above 255 makes this checked cast throw OverflowException.
-            templateISOCard[27] = checked((byte)NumeroBytes);
+            templateISORecord[27] = checked((byte)NumeroBytes);
 
-            return templateISOCard;
+            return templateISORecord;
         }
 
         private byte[] ConvertMinucia_ISOCard2ISORecord(byte[] CargaUtil)
