@@ -247,9 +247,9 @@ namespace Biometrics
             return _binarize;
         }
 
-        private static void SetBinarizeEnabled(bool g)
+        private static void SetBinarizeEnabled(bool enabled)
         {
-            _binarize = g;
+            _binarize = enabled;
         }
 
         internal static int GetLivenessLevel()
@@ -257,9 +257,9 @@ namespace Biometrics
             return _livenessLevel;
         }
 
-        private static void SetLivenessLevel(int g)
+        private static void SetLivenessLevel(int level)
         {
-            _livenessLevel = g;
+            _livenessLevel = level;
         }
 
         /// <summary>

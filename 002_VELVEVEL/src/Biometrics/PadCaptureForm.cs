@@ -145,7 +145,7 @@ namespace Biometrics
         /// Al cargarse el form: abre la conexión con la tablet y pide el
         /// despliegue de firma.
         /// </summary>
-        private void PadCaptureForm_Load(object sender, EventArgs g)
+        private void PadCaptureForm_Load(object sender, EventArgs e)
         {
             try
             {
@@ -190,18 +190,18 @@ namespace Biometrics
         /// <summary>
         /// Evento de la tablet. Recibimos aquí el resultado del usuario.
         /// </summary>
-        private void Pad_OnHandleData(object g, _IPadEvents_OnHandleDataEvent h)
+        private void Pad_OnHandleData(object sender, _IPadEvents_OnHandleDataEvent e)
         {
             // Ya estamos cerrando — no procesar más eventos.
             if (_formCerrandose) return;
             // Only screen 1001, the one Load asks for, counts; this also drops any reply from the
             // screen 9999 that ReleasePad puts up.
-            if (h.screenID != 1001) return;
+            if (e.screenID != 1001) return;
             // Only events 8 (signed) and 9 (cancel) on that screen end the dialog; every other
             // event ID is ignored.
-            if (h.eventID != 8 && h.eventID != 9) return;
+            if (e.eventID != 8 && e.eventID != 9) return;
 
-            bool firmado = (h.eventID == 8);
+            bool firmado = (e.eventID == 8);
 
             // Invoke runs the closing steps on the form's thread. The flag is checked again inside
             // because two events may both pass the first check before either delegate runs.
@@ -256,7 +256,7 @@ namespace Biometrics
         /// <summary>
         /// Al cerrar: libera conexión con la tablet y desuscribe eventos.
         /// </summary>
-        private void PadCaptureForm_FormClosing(object sender, FormClosingEventArgs g)
+        private void PadCaptureForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Covers closes that do not come from the data handler, such as the Close calls in
             // Load, so the tablet is still released.

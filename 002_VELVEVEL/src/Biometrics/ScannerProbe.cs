@@ -21,14 +21,14 @@ namespace Biometrics
             try
             {
                 BiometricService.EnsureInitialized();
-                NDeviceManager deviceManager2 = BiometricService.GetClient().DeviceManager;
-                if (deviceManager2 == null) return 0;
-                deviceManager2.DeviceTypes = FingerScannerType;
-                TryRefresh(deviceManager2);
+                NDeviceManager deviceManager = BiometricService.GetClient().DeviceManager;
+                if (deviceManager == null) return 0;
+                deviceManager.DeviceTypes = FingerScannerType;
+                TryRefresh(deviceManager);
                 // The calling thread is blocked for 200 ms between the refresh and the read of
                 // Devices.
                 System.Threading.Thread.Sleep(200);
-                return deviceManager2.Devices.OfType<NFScanner>().Any() ? 1 : 0;
+                return deviceManager.Devices.OfType<NFScanner>().Any() ? 1 : 0;
             }
             catch { return 0; }
         }
@@ -37,12 +37,12 @@ namespace Biometrics
         {
             try
             {
-                NDeviceManager deviceManager2 = BiometricService.GetClient().DeviceManager;
-                if (deviceManager2 == null) return 0;
-                deviceManager2.DeviceTypes = FingerScannerType;
-                TryRefresh(deviceManager2);
+                NDeviceManager deviceManager = BiometricService.GetClient().DeviceManager;
+                if (deviceManager == null) return 0;
+                deviceManager.DeviceTypes = FingerScannerType;
+                TryRefresh(deviceManager);
                 System.Threading.Thread.Sleep(200);
-                return deviceManager2.Devices.OfType<NFScanner>().Any() ? 1 : 0;
+                return deviceManager.Devices.OfType<NFScanner>().Any() ? 1 : 0;
             }
             catch { return 0; }
         }
