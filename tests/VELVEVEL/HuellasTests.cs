@@ -21,7 +21,7 @@ namespace Pruebas.VELVEVEL
         private static UserHands Preparar(UserHuellas huellas)
         {
             typeof(UserHuellas).GetField("_lectorListo", Privado).SetValue(huellas, true);
-            var manos = (UserHands)Campo(huellas, "userHander");
+            var manos = (UserHands)Campo(huellas, "userHands");
             PasosTests.BioConLector((UserBio)Campo(manos, "_huellaUC"));
             return manos;
         }

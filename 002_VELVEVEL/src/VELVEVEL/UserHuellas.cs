@@ -135,29 +135,29 @@ namespace VELVEVEL
 
         /// <summary>
         /// Builds the designer layout first, then adds the hands control in code, so every later
-        /// reference to userHander depends on this constructor having run.
+        /// reference to userHands depends on this constructor having run.
         /// </summary>
         public UserHuellas()
         {
             InitializeComponent();
-            if (userHander == null)
+            if (userHands == null)
             {
                 // Placed inside grp_opciones2 next to the option group and above grp_botones; all
                 // seven handlers are attached here once, and the control starts disabled until a
                 // readiness check succeeds.
-                userHander = new UserHands();
-                userHander.Location = new System.Drawing.Point(150, 20);
-                userHander.Size = new System.Drawing.Size(718, 275);
-                grp_opciones2.Controls.Add(userHander);
+                userHands = new UserHands();
+                userHands.Location = new System.Drawing.Point(150, 20);
+                userHands.Size = new System.Drawing.Size(718, 275);
+                grp_opciones2.Controls.Add(userHands);
 
-                userHander.HuellaTomada += UserHander_HuellaTomada;
-                userHander.DedoCancelado += UserHander_DedoCancelado;
-                userHander.DedoSeleccionado += UserHander_DedoSeleccionado;
-                userHander.Enrolado += UserHander_Enrolado;
-                userHander.ErrorEnrolamiento += UserHander_ErrorEnrolamiento;
-                userHander.Verificado += UserHander_Verificado;
-                userHander.SinLectorConectado += UserHander_SinLectorConectado;
-                userHander.Enabled = false;
+                userHands.HuellaTomada += UserHands_HuellaTomada;
+                userHands.DedoCancelado += UserHands_DedoCancelado;
+                userHands.DedoSeleccionado += UserHands_DedoSeleccionado;
+                userHands.Enrolado += UserHands_Enrolado;
+                userHands.ErrorEnrolamiento += UserHands_ErrorEnrolamiento;
+                userHands.Verificado += UserHands_Verificado;
+                userHands.SinLectorConectado += UserHands_SinLectorConectado;
+                userHands.Enabled = false;
             }
 
             PicMano1.SizeMode = PictureBoxSizeMode.Zoom;
@@ -190,16 +190,16 @@ namespace VELVEVEL
         // -----------------------------------------------------------------
         //  Carga del control
         // -----------------------------------------------------------------
-        private void UserHuellas_Load(object i, EventArgs j)
+        private void UserHuellas_Load(object sender, EventArgs e)
         {
             // Configures the child and disables every interactive group, so nothing can be used
             // until EnsureReadyAsync finishes and enables the parts suited to the current mode.
             _licenciaVerificada = false;
-            userHander.AutoMensaje = false;
-            userHander.TimeOutLector = 2;
-            userHander.CantMaxDedosPorMano = 1;
+            userHands.AutoMensaje = false;
+            userHands.TimeOutLector = 2;
+            userHands.CantMaxDedosPorMano = 1;
             gbEnrolamiento.Enabled = false;
-            userHander.Enabled = false;
+            userHands.Enabled = false;
             grp_botones.Enabled = false;
             BtnSiguiente.Enabled = false;
             BtnCancelarAut.Enabled = false;
@@ -229,7 +229,7 @@ namespace VELVEVEL
             DiagnosticLog.WriteLogEntry(StringTable.CachedString586(), StringTable.CachedString587());
             try
             {
-                userHander?.SuspenderLector();
+                userHands?.SuspenderLector();
             }
             catch
             {
@@ -245,8 +245,8 @@ namespace VELVEVEL
             DiagnosticLog.WriteLogEntry(StringTable.CachedString586(), StringTable.LoadString839());
             try
             {
-                if (userHander != null)
-                    await userHander.SuspenderLectorAsync();
+                if (userHands != null)
+                    await userHands.SuspenderLectorAsync();
             }
             catch
             {
@@ -262,8 +262,8 @@ namespace VELVEVEL
             DiagnosticLog.WriteLogEntry(StringTable.CachedString586(), StringTable.LoadString838());
             try
             {
-                if (userHander != null)
-                    await userHander.LiberarParaCamaraAsync();
+                if (userHands != null)
+                    await userHands.LiberarParaCamaraAsync();
             }
             catch
             {
@@ -321,7 +321,7 @@ namespace VELVEVEL
                 if (!Visible)
                     return;
 
-                bool listo = await userHander.EnsureReadyAsync();
+                bool listo = await userHands.EnsureReadyAsync();
                 // The text is cleared and then set, so TextChanged fires twice and the colour is
                 // worked out again for the final text.
                 lblEstadoLector.Text = string.Empty;
@@ -335,14 +335,14 @@ namespace VELVEVEL
                 if (_modoEnrolarSolicitado)
                 {
                     gbEnrolamiento.Enabled = listo;
-                    userHander.Enabled = false;
+                    userHands.Enabled = false;
                     grp_botones.Enabled = false;
                     BtnSiguiente.Enabled = false;
                     BtnCancelarAut.Enabled = listo;
                 }
                 else
                 {
-                    userHander.Enabled = listo;
+                    userHands.Enabled = listo;
                     grp_botones.Enabled = false;
                     BtnSiguiente.Enabled = false;
                     BtnCancelarAut.Enabled = listo;
@@ -372,7 +372,7 @@ namespace VELVEVEL
         /// </summary>
         private Task CancelarCapturaAsync()
         {
-            try { userHander.Cancelar(); }
+            try { userHands.Cancelar(); }
             catch { }
             return Task.CompletedTask;
         }
@@ -380,27 +380,27 @@ namespace VELVEVEL
         // -----------------------------------------------------------------
         //  Imagen capturada (hands.HuellaTomada)
         // -----------------------------------------------------------------
-        private void UserHander_HuellaTomada(int i, int j, Image k, Image l)
+        private void UserHands_HuellaTomada(int mano, int dedo, Image imagenSimple, Image imagenBiometrica)
         {
             // Only once the child reports three prints does the fourth argument replace a preview,
             // with hand 1 going to PicMano1 and any other hand value to PicMano2.
-            if (userHander.CantidadHuellas == 3)
+            if (userHands.CantidadHuellas == 3)
             {
-                if (i == 1)
-                    PicMano1.Image = l;
+                if (mano == 1)
+                    PicMano1.Image = imagenBiometrica;
                 else
-                    PicMano2.Image = l;
+                    PicMano2.Image = imagenBiometrica;
             }
         }
 
         // -----------------------------------------------------------------
         //  Cancelación de dedo (hands.DedoCancelado)
         // -----------------------------------------------------------------
-        private void UserHander_DedoCancelado(int i, int j)
+        private void UserHands_DedoCancelado(int mano, int dedo)
         {
             // With no prints left, the operator may pick a different option again; while prints
             // remain, the option group stays locked and only cancellation is offered.
-            if (userHander.CantidadHuellas == 0)
+            if (userHands.CantidadHuellas == 0)
             {
                 BtnCancelarEnrolam.Enabled = false;
                 gbEnrolamiento.Enabled = true;
@@ -413,56 +413,56 @@ namespace VELVEVEL
 
             // Clears the preview of the hand whose finger was cancelled, using the same hand rule
             // as the capture handlers.
-            if (i == 1)
+            if (mano == 1)
                 PicMano1.Image = null;
             else
                 PicMano2.Image = null;
 
-            userHander.EscribirMensaje = StringTable.CachedString570();
+            userHands.EscribirMensaje = StringTable.CachedString570();
         }
 
         // -----------------------------------------------------------------
         //  Dedo seleccionado (hands.DedoSeleccionado)
         // -----------------------------------------------------------------
-        private void UserHander_DedoSeleccionado(int i, int j)
+        private void UserHands_DedoSeleccionado(int mano, int dedo)
         {
             // Locks the option group, marks the finger, starts its capture, and shows how many
             // prints remain as 3 minus the current count; for example, one print taken gives 2.
             BtnCancelarEnrolam.Enabled = true;
             gbEnrolamiento.Enabled = false;
-            userHander.ObtenerPicDedo(StringTable.CachedString505(), i, j).BackColor = Color.LightGreen;
-            userHander.IniciarCapturaParaDedo(i, j);
-            int faltantes = 3 - userHander.CantidadHuellas;
-            userHander.EscribirMensaje =
+            userHands.ObtenerPicDedo(StringTable.CachedString505(), mano, dedo).BackColor = Color.LightGreen;
+            userHands.IniciarCapturaParaDedo(mano, dedo);
+            int faltantes = 3 - userHands.CantidadHuellas;
+            userHands.EscribirMensaje =
                 StringTable.CachedString588() + StringTable.CachedString589() + faltantes + StringTable.CachedString590();
         }
 
         // -----------------------------------------------------------------
         //  Enrolado (hands.Enrolado)
         // -----------------------------------------------------------------
-        private void UserHander_Enrolado(object sender, EventArgs i)
+        private void UserHands_Enrolado(object sender, EventArgs e)
         {
             // Reads the child's print count to decide how many slots to fill. Counts other than 1
             // or 2 change nothing except the log.
-            DiagnosticLog.WriteLogEntry(StringTable.CachedString591(), StringTable.CachedString592() + userHander.CantidadHuellas);
+            DiagnosticLog.WriteLogEntry(StringTable.CachedString591(), StringTable.CachedString592() + userHands.CantidadHuellas);
 
-            switch (userHander.CantidadHuellas)
+            switch (userHands.CantidadHuellas)
             {
                 case 1:
                     // Converts the child's slot-1 image to JPEG base64; with no image,
                     // ObtenerImagenJpeg returns an empty array and this becomes an empty string.
                     Huella1 = System.Convert.ToBase64String(ObtenerImagenJpeg(1));
-                    Huella1Aux = userHander.TemplateISO(1) ?? Array.Empty<byte>();
+                    Huella1Aux = userHands.TemplateISO(1) ?? Array.Empty<byte>();
                     // With only one template, RTemplate is empty unless that template is at least
                     // 28 bytes long.
                     RTemplate = CombinarTemplates(Huella1Aux);
-                    N_DEDO1 = ObtenerNumeroDedo(userHander.Mano(1), userHander.Dedo(1)).ToString();
+                    N_DEDO1 = ObtenerNumeroDedo(userHands.Mano(1), userHands.Dedo(1)).ToString();
 
                     // Hand 1 fills PicMano1, and any other hand value fills PicMano2.
-                    if (userHander.Mano(1) == 1)
-                        PicMano1.Image = userHander.ImagenSimple(1);
+                    if (userHands.Mano(1) == 1)
+                        PicMano1.Image = userHands.ImagenSimple(1);
                     else
-                        PicMano2.Image = userHander.ImagenSimple(1);
+                        PicMano2.Image = userHands.ImagenSimple(1);
 
                     // These two options enable fingers of only one hand (the first five flags or
                     // the last five), so a single print completes enrolment, as two do below: only
@@ -473,16 +473,16 @@ namespace VELVEVEL
                         if (!string.IsNullOrEmpty(Huella1) && !string.IsNullOrEmpty(RTemplate))
                         {
                             MarcarEnrolamientoCompleto();
-                            userHander.EscribirMensaje = StringTable.CachedString593();
+                            userHands.EscribirMensaje = StringTable.CachedString593();
                         }
                         else
                         {
-                            userHander.EscribirMensaje = StringTable.CachedString596();
+                            userHands.EscribirMensaje = StringTable.CachedString596();
                         }
                     }
                     else
                     {
-                        userHander.EscribirMensaje = StringTable.CachedString594();
+                        userHands.EscribirMensaje = StringTable.CachedString594();
                     }
                     break;
 
@@ -492,14 +492,14 @@ namespace VELVEVEL
                     Huella1 = System.Convert.ToBase64String(ObtenerImagenJpeg(1));
                     Huella2 = System.Convert.ToBase64String(ObtenerImagenJpeg(2));
 
-                    Huella1Aux = userHander.TemplateISO(1) ?? Array.Empty<byte>();
-                    Huella2Aux = userHander.TemplateISO(2) ?? Array.Empty<byte>();
+                    Huella1Aux = userHands.TemplateISO(1) ?? Array.Empty<byte>();
+                    Huella2Aux = userHands.TemplateISO(2) ?? Array.Empty<byte>();
 
-                    N_DEDO1 = ObtenerNumeroDedo(userHander.Mano(1), userHander.Dedo(1)).ToString();
-                    N_DEDO2 = ObtenerNumeroDedo(userHander.Mano(2), userHander.Dedo(2)).ToString();
+                    N_DEDO1 = ObtenerNumeroDedo(userHands.Mano(1), userHands.Dedo(1)).ToString();
+                    N_DEDO2 = ObtenerNumeroDedo(userHands.Mano(2), userHands.Dedo(2)).ToString();
 
-                    PicMano1.Image = userHander.ImagenSimple(1);
-                    PicMano2.Image = userHander.ImagenSimple(2);
+                    PicMano1.Image = userHands.ImagenSimple(1);
+                    PicMano2.Image = userHands.ImagenSimple(2);
 
                     RTemplate = CombinarTemplates(Huella1Aux, Huella2Aux);
                     // Enrolment is marked complete only when both images and the merged template
@@ -510,11 +510,11 @@ namespace VELVEVEL
                         && !string.IsNullOrEmpty(RTemplate))
                     {
                         MarcarEnrolamientoCompleto();
-                        userHander.EscribirMensaje = StringTable.CachedString595();
+                        userHands.EscribirMensaje = StringTable.CachedString595();
                     }
                     else
                     {
-                        userHander.EscribirMensaje = StringTable.CachedString596();
+                        userHands.EscribirMensaje = StringTable.CachedString596();
                     }
                     break;
             }
@@ -525,12 +525,12 @@ namespace VELVEVEL
         // -----------------------------------------------------------------
         //  Error de enrolamiento (hands.ErrorEnrolamiento)
         // -----------------------------------------------------------------
-        private void UserHander_ErrorEnrolamiento(object sender, EventArgs i)
+        private void UserHands_ErrorEnrolamiento(object sender, EventArgs e)
         {
             // The warning text gets the reader identifier appended, with a separator string, only
             // when the identifier is not blank; a null child gives no detail.
             string texto = StringTable.CachedString597();
-            string mensajeDetalle = userHander?.ReaderIdentifier ?? string.Empty;
+            string mensajeDetalle = userHands?.ReaderIdentifier ?? string.Empty;
 
             if (!string.IsNullOrWhiteSpace(mensajeDetalle))
                 texto += StringTable.CachedString598() + mensajeDetalle;
@@ -545,7 +545,7 @@ namespace VELVEVEL
         // -----------------------------------------------------------------
         //  SinLectorConectado
         // -----------------------------------------------------------------
-        private async void UserHander_SinLectorConectado(object sender, EventArgs i)
+        private async void UserHands_SinLectorConectado(object sender, EventArgs e)
         {
             // Shows the warning once per readiness attempt, but always disables "next", enables
             // both cancel buttons and forwards the event to the host.
@@ -567,9 +567,9 @@ namespace VELVEVEL
             // In citizen mode the check cannot go on, so the hands control is disabled, capture is
             // cancelled, both markers are set to LoadString841, and Autenticado is raised so the
             // host can end the check.
-            if (userHander.Visualizacion == UserHands.TipoVisualizacion.SoloImagenHuella)
+            if (userHands.Visualizacion == UserHands.TipoVisualizacion.SoloImagenHuella)
             {
-                userHander.Enabled = false;
+                userHands.Enabled = false;
                 // Repaints the disabled state before the cancel runs.
                 this.Refresh();
                 await CancelarCapturaAsync();
@@ -586,14 +586,14 @@ namespace VELVEVEL
         // -----------------------------------------------------------------
         //  Verificación encontró coincidencia (hands.Verificado)
         // -----------------------------------------------------------------
-        private void UserHander_Verificado(object sender, UserHands.VerificadoEventArgs i)
+        private void UserHands_Verificado(object sender, UserHands.VerificadoEventArgs e)
         {
             // Logs the slot counter, hand, finger and template length; a null template is logged
             // as length 0.
             string msg = StringTable.CachedString600() + Capturada;
-            msg += StringTable.Text106() + StringTable.Text223() + i.Mano;
-            msg += StringTable.Text224() + i.Dedo;
-            msg += StringTable.CachedString601() + (i.TemplateISO?.Length ?? 0);
+            msg += StringTable.Text106() + StringTable.Text223() + e.Mano;
+            msg += StringTable.Text224() + e.Dedo;
+            msg += StringTable.CachedString601() + (e.TemplateISO?.Length ?? 0);
             DiagnosticLog.WriteLogEntry(StringTable.CachedString599(), msg);
 
             // The first match fills slot 1 and the second fills slot 2, then the result is
@@ -604,20 +604,20 @@ namespace VELVEVEL
                 // for the next finger, while the hands control stays enabled.
                 case 0:
                     Capturada = 1;
-                    Huella1Aux = i.TemplateISO;
-                    N_DEDO1 = ObtenerNumeroDedo(i.Mano, i.Dedo).ToString();
-                    Huella1 = ImagenABase64(i.ImagenSimple);
-                    if (i.Mano == 1)
-                        PicMano1.Image = i.ImagenSimple;
+                    Huella1Aux = e.TemplateISO;
+                    N_DEDO1 = ObtenerNumeroDedo(e.Mano, e.Dedo).ToString();
+                    Huella1 = ImagenABase64(e.ImagenSimple);
+                    if (e.Mano == 1)
+                        PicMano1.Image = e.ImagenSimple;
                     else
-                        PicMano2.Image = i.ImagenSimple;
-                    userHander.EscribirMensaje = StringTable.CachedString602();
+                        PicMano2.Image = e.ImagenSimple;
+                    userHands.EscribirMensaje = StringTable.CachedString602();
                     break;
 
                 // The second match disables the hands control first, so no further matches arrive
                 // while the result is being built.
                 case 1:
-                    userHander.Enabled = false;
+                    userHands.Enabled = false;
                     this.Refresh();
 
                     // The success marker and serial are set before slot 2 is stored, so the host
@@ -625,15 +625,15 @@ namespace VELVEVEL
                     RespuestaReactAut = StringTable.Text81();
                     ActualizarSerial();
 
-                    Huella2Aux = i.TemplateISO;
-                    N_DEDO2 = ObtenerNumeroDedo(i.Mano, i.Dedo).ToString();
-                    Huella2 = ImagenABase64(i.ImagenSimple);
-                    if (i.Mano == 1)
-                        PicMano1.Image = i.ImagenSimple;
+                    Huella2Aux = e.TemplateISO;
+                    N_DEDO2 = ObtenerNumeroDedo(e.Mano, e.Dedo).ToString();
+                    Huella2 = ImagenABase64(e.ImagenSimple);
+                    if (e.Mano == 1)
+                        PicMano1.Image = e.ImagenSimple;
                     else
-                        PicMano2.Image = i.ImagenSimple;
+                        PicMano2.Image = e.ImagenSimple;
 
-                    userHander.EscribirMensaje = StringTable.CachedString603();
+                    userHands.EscribirMensaje = StringTable.CachedString603();
                     // Merges both slot templates; a slot whose template is null or shorter than 28
                     // bytes is left out, and if both are, the result is empty.
                     RTemplate = CombinarTemplates(Huella1Aux, Huella2Aux);
@@ -641,7 +641,7 @@ namespace VELVEVEL
                     // Unlike MarcarEnrolamientoCompleto, this does not touch RespuestaReact,
                     // because citizen mode reports through RespuestaReactAut.
                     HabilitarBotones();
-                    userHander.EscribirMensaje = StringTable.CachedString604();
+                    userHands.EscribirMensaje = StringTable.CachedString604();
                     break;
             }
 
@@ -651,7 +651,7 @@ namespace VELVEVEL
         // -----------------------------------------------------------------
         //  RadioButton RbDedoPulgarIzquierdo
         // -----------------------------------------------------------------
-        private void RbDedoPulgarIzquierdo_Click(object i, EventArgs j)
+        private void RbDedoPulgarIzquierdo_Click(object sender, EventArgs e)
         {
             // Con el lector no listo, los botones del módulo no actúan.
             if (!_lectorListo)
@@ -660,129 +660,129 @@ namespace VELVEVEL
             // The ten flags go to the child in a fixed order; this option enables only the 4th and
             // 7th, the same pair Autenticar_Ciudadano uses. Every option resets RespuestaReact to
             // Text82, so an earlier completion cannot carry over to "next".
-            userHander.HabilitarDedos(false, false, false, true, false, false, true, false, false, false);
-            userHander.Enrolar();
-            userHander.Enabled = true;
+            userHands.HabilitarDedos(false, false, false, true, false, false, true, false, false, false);
+            userHands.Enrolar();
+            userHands.Enabled = true;
             BtnSiguiente.Enabled = false;
-            userHander.EscribirMensaje = StringTable.CachedString605();
+            userHands.EscribirMensaje = StringTable.CachedString605();
             RespuestaReact = StringTable.Text82();
         }
 
         // -----------------------------------------------------------------
         //  RadioButton RbDedoMenniqueIzquierdo (una sola mano)
         // -----------------------------------------------------------------
-        private void RbDedoMenniqueIzquierdo_Click(object i, EventArgs j)
+        private void RbDedoMenniqueIzquierdo_Click(object sender, EventArgs e)
         {
             if (!_lectorListo)
                 return;
 
             // Enables only the first five flags, one hand's worth, which lets a single print
-            // complete enrolment in UserHander_Enrolado.
-            userHander.HabilitarDedos(true, true, true, true, true, false, false, false, false, false);
-            userHander.Enrolar();
-            userHander.Enabled = true;
+            // complete enrolment in UserHands_Enrolado.
+            userHands.HabilitarDedos(true, true, true, true, true, false, false, false, false, false);
+            userHands.Enrolar();
+            userHands.Enabled = true;
             BtnSiguiente.Enabled = false;
-            userHander.EscribirMensaje = StringTable.CachedString570();
+            userHands.EscribirMensaje = StringTable.CachedString570();
             RespuestaReact = StringTable.Text82();
         }
 
         // -----------------------------------------------------------------
         //  RadioButton RbAmbasManos (la otra mano sola)
         // -----------------------------------------------------------------
-        private void RbAmbasManos_Click(object i, EventArgs j)
+        private void RbAmbasManos_Click(object sender, EventArgs e)
         {
             if (!_lectorListo)
                 return;
 
             // Enables only the last five flags; like the option above, it completes after one
             // print.
-            userHander.HabilitarDedos(false, false, false, false, false, true, true, true, true, true);
-            userHander.Enrolar();
-            userHander.Enabled = true;
+            userHands.HabilitarDedos(false, false, false, false, false, true, true, true, true, true);
+            userHands.Enrolar();
+            userHands.Enabled = true;
             BtnSiguiente.Enabled = false;
-            userHander.EscribirMensaje = StringTable.CachedString570();
+            userHands.EscribirMensaje = StringTable.CachedString570();
             RespuestaReact = StringTable.Text82();
         }
 
         // -----------------------------------------------------------------
         //  RadioButton RbDedoPulgarDerecho (sin dedos a capturar)
         // -----------------------------------------------------------------
-        private void RbDedoPulgarDerecho_Click(object i, EventArgs j)
+        private void RbDedoPulgarDerecho_Click(object sender, EventArgs e)
         {
             if (!_lectorListo)
                 return;
 
             // Enables no finger and marks enrolment complete at once, so "next" raises Enrolado
             // with the empty outputs left by Enrolar.
-            userHander.HabilitarDedos(false, false, false, false, false, false, false, false, false, false);
+            userHands.HabilitarDedos(false, false, false, false, false, false, false, false, false, false);
             MarcarEnrolamientoCompleto();
-            userHander.EscribirMensaje = StringTable.CachedString606();
+            userHands.EscribirMensaje = StringTable.CachedString606();
         }
 
         // -----------------------------------------------------------------
         //  RadioButton RbDedoIndiceIzquierdo
         // -----------------------------------------------------------------
-        private void RbDedoIndiceIzquierdo_Click(object i, EventArgs j)
+        private void RbDedoIndiceIzquierdo_Click(object sender, EventArgs e)
         {
             if (!_lectorListo)
                 return;
 
             // Enables the 4th, 6th, 8th, 9th and 10th flags; completion needs two prints.
-            userHander.HabilitarDedos(false, false, false, true, false, true, false, true, true, true);
-            userHander.Enrolar();
-            userHander.Enabled = true;
+            userHands.HabilitarDedos(false, false, false, true, false, true, false, true, true, true);
+            userHands.Enrolar();
+            userHands.Enabled = true;
             BtnSiguiente.Enabled = false;
-            userHander.EscribirMensaje = StringTable.CachedString570();
+            userHands.EscribirMensaje = StringTable.CachedString570();
             RespuestaReact = StringTable.Text82();
         }
 
         // -----------------------------------------------------------------
         //  RadioButton RbDedoMedioIzquierdo
         // -----------------------------------------------------------------
-        private void RbDedoMedioIzquierdo_Click(object i, EventArgs j)
+        private void RbDedoMedioIzquierdo_Click(object sender, EventArgs e)
         {
             if (!_lectorListo)
                 return;
 
             // Enables the 1st, 2nd, 3rd, 5th and 7th flags; completion needs two prints.
-            userHander.HabilitarDedos(true, true, true, false, true, false, true, false, false, false);
-            userHander.Enrolar();
-            userHander.Enabled = true;
+            userHands.HabilitarDedos(true, true, true, false, true, false, true, false, false, false);
+            userHands.Enrolar();
+            userHands.Enabled = true;
             BtnSiguiente.Enabled = false;
-            userHander.EscribirMensaje = StringTable.CachedString570();
+            userHands.EscribirMensaje = StringTable.CachedString570();
             RespuestaReact = StringTable.Text82();
         }
 
         // -----------------------------------------------------------------
         //  RadioButton RbDedoAnularIzquierdo
         // -----------------------------------------------------------------
-        private void RbDedoAnularIzquierdo_Click(object i, EventArgs j)
+        private void RbDedoAnularIzquierdo_Click(object sender, EventArgs e)
         {
             if (!_lectorListo)
                 return;
 
             // Enables every flag except the 4th and 7th; completion needs two prints.
-            userHander.HabilitarDedos(true, true, true, false, true, true, false, true, true, true);
-            userHander.Enrolar();
-            userHander.Enabled = true;
+            userHands.HabilitarDedos(true, true, true, false, true, true, false, true, true, true);
+            userHands.Enrolar();
+            userHands.Enabled = true;
             BtnSiguiente.Enabled = false;
-            userHander.EscribirMensaje = StringTable.CachedString570();
+            userHands.EscribirMensaje = StringTable.CachedString570();
             RespuestaReact = StringTable.Text82();
         }
 
         // -----------------------------------------------------------------
         //  Botón "Siguiente"
         // -----------------------------------------------------------------
-        private void BtnSiguiente_Click(object i, EventArgs j)
+        private void BtnSiguiente_Click(object sender, EventArgs e)
         {
             // Citizen mode first: the serial is refreshed only if still empty, capture is
             // cancelled and Autenticado is raised with the Text81 marker.
-            if (userHander.Visualizacion == UserHands.TipoVisualizacion.SoloImagenHuella)
+            if (userHands.Visualizacion == UserHands.TipoVisualizacion.SoloImagenHuella)
             {
-                userHander.Enabled = false;
+                userHands.Enabled = false;
                 this.Refresh();
                 if (string.IsNullOrEmpty(SerialStr)) ActualizarSerial();
-                userHander.Cancelar();
+                userHands.Cancelar();
                 RespuestaReactAut = StringTable.Text81();
                 Autenticado?.Invoke(this, EventArgs.Empty);
                 return;
@@ -792,17 +792,17 @@ namespace VELVEVEL
             // serial is present.
             if (RespuestaReact == StringTable.Text81())
             {
-                userHander.Enabled = false;
+                userHands.Enabled = false;
                 this.Refresh();
-                userHander.Cancelar();
-                SerialStr = userHander.Serial ?? string.Empty;
+                userHands.Cancelar();
+                SerialStr = userHands.Serial ?? string.Empty;
                 Enrolado?.Invoke(this, EventArgs.Empty);
                 return;
             }
 
             // An incomplete enrolment may still move on, but only when the child reports a serial;
             // the host can tell it apart because RespuestaEnrolamiento is not Text81.
-            if (string.IsNullOrEmpty(userHander.Serial))
+            if (string.IsNullOrEmpty(userHands.Serial))
             {
                 MessageBox.Show(
                     StringTable.CachedString607(),
@@ -813,17 +813,17 @@ namespace VELVEVEL
                 return;
             }
 
-            userHander.Enabled = false;
+            userHands.Enabled = false;
             this.Refresh();
-            userHander.Cancelar();
-            SerialStr = userHander.Serial ?? string.Empty;
+            userHands.Cancelar();
+            SerialStr = userHands.Serial ?? string.Empty;
             Enrolado?.Invoke(this, EventArgs.Empty);
         }
 
         // -----------------------------------------------------------------
         //  Botón "Cancelar enrolamiento"
         // -----------------------------------------------------------------
-        private void BtnCancelarEnrolam_Click(object i, EventArgs j)
+        private void BtnCancelarEnrolam_Click(object sender, EventArgs e)
         {
             // After confirmation, clears every output, returns to option selection, and re-enables
             // all ten fingers on the child so any option can be picked again.
@@ -839,7 +839,7 @@ namespace VELVEVEL
             RTemplate = Huella1 = N_DEDO1 = Huella2 = N_DEDO2 = string.Empty;
             Huella1Aux = Huella2Aux = BufferVacio;
             gbEnrolamiento.Enabled = true;
-            userHander.Enabled = false;
+            userHands.Enabled = false;
             grp_botones.Enabled = false;
             BtnSiguiente.Enabled = false;
             BtnCancelarEnrolam.Enabled = false;
@@ -849,15 +849,15 @@ namespace VELVEVEL
             LimpiarSeleccion();
             this.Refresh();
             // Cancelling after Refresh repaints the disabled layout first.
-            userHander.Cancelar();
-            userHander.HabilitarDedos(true, true, true, true, true, true, true, true, true, true);
-            userHander.EscribirMensaje = StringTable.CachedString610();
+            userHands.Cancelar();
+            userHands.HabilitarDedos(true, true, true, true, true, true, true, true, true, true);
+            userHands.EscribirMensaje = StringTable.CachedString610();
         }
 
         // -----------------------------------------------------------------
         //  Botón "Cancelar"
         // -----------------------------------------------------------------
-        private void BtnCancelarAut_Click(object i, EventArgs j)
+        private void BtnCancelarAut_Click(object sender, EventArgs e)
         {
             // Confirmation is asked only while the enrolment cancel button is enabled, which marks
             // a capture in progress; the question text depends on the display mode.
@@ -865,7 +865,7 @@ namespace VELVEVEL
             if (BtnCancelarEnrolam.Enabled)
             {
                 var r = MessageBox.Show(
-                    userHander.Visualizacion == UserHands.TipoVisualizacion.SinImagenHuella
+                    userHands.Visualizacion == UserHands.TipoVisualizacion.SinImagenHuella
                         ? StringTable.CachedString612()
                         : StringTable.CachedString611(),
                     StringTable.Text33(),
@@ -889,12 +889,12 @@ namespace VELVEVEL
             BtnCancelarAut.Enabled = false;
             gbEnrolamiento.Enabled = false;
             grp_botones.Enabled = false;
-            userHander.Enabled = false;
+            userHands.Enabled = false;
             LimpiarSeleccion();
             this.Refresh();
-            userHander.Cancelar();
+            userHands.Cancelar();
 
-            if (userHander.Visualizacion == UserHands.TipoVisualizacion.SoloImagenHuella)
+            if (userHands.Visualizacion == UserHands.TipoVisualizacion.SoloImagenHuella)
             {
                 // Caso ciudadano: notificamos que el usuario canceló.
                 RespuestaReactAut = StringTable.Text82();
@@ -921,7 +921,7 @@ namespace VELVEVEL
             Huella1Aux = Huella2Aux = BufferVacio;
 
             gbEnrolamiento.Enabled = _lectorListo;
-            userHander.Enabled = false;
+            userHands.Enabled = false;
             grp_botones.Enabled = false;
             BtnSiguiente.Enabled = false;
             BtnCancelarEnrolam.Enabled = false;
@@ -930,11 +930,11 @@ namespace VELVEVEL
             PicMano2.Image = null;
             // The display mode set here is what BtnSiguiente, BtnCancelarAut and the no-reader
             // handler check to tell enrolment from citizen mode.
-            userHander.Visualizacion = UserHands.TipoVisualizacion.SinImagenHuella;
+            userHands.Visualizacion = UserHands.TipoVisualizacion.SinImagenHuella;
             gbEnrolamiento.Visible = true;
             PicMano1.Visible = true;
             LimpiarSeleccion();
-            userHander.EscribirMensaje = StringTable.CachedString610();
+            userHands.EscribirMensaje = StringTable.CachedString610();
             gbEnrolamiento.Focus();
             this.Refresh();
         }
@@ -950,10 +950,10 @@ namespace VELVEVEL
             RespuestaReactAut = StringTable.CachedString584();
             Capturada = 0;
             SerialStr = string.Empty;
-            userHander.Enabled = _lectorListo;
+            userHands.Enabled = _lectorListo;
             grp_botones.Enabled = false;
-            userHander.Visualizacion = UserHands.TipoVisualizacion.SoloImagenHuella;
-            userHander.VerificacionContinua = false;
+            userHands.Visualizacion = UserHands.TipoVisualizacion.SoloImagenHuella;
+            userHands.VerificacionContinua = false;
             gbEnrolamiento.Visible = false;
             BtnSiguiente.Visible = true;
             BtnSiguiente.Enabled = false;
@@ -961,12 +961,12 @@ namespace VELVEVEL
             BtnCancelarAut.Enabled = _lectorListo;
             this.Refresh();
 
-            userHander.VerificarTemplateFlash();
+            userHands.VerificarTemplateFlash();
 
             // Limits the check to the same two flags, 4th and 7th, that the first enrolment option
             // enables.
-            userHander.HabilitarDedos(false, false, false, true, false, false, true, false, false, false);
-            userHander.EscribirMensaje = StringTable.CachedString613();
+            userHands.HabilitarDedos(false, false, false, true, false, false, true, false, false, false);
+            userHands.EscribirMensaje = StringTable.CachedString613();
         }
 
         /// <summary>Valida la licencia una sola vez; luego devuelve el resultado guardado.</summary>
@@ -1004,7 +1004,7 @@ namespace VELVEVEL
         {
             // Logs the child's serial and the current one; the stored serial is replaced only when
             // the child reports a non-empty value, so an earlier serial survives a blank read.
-            string reactUltimo = userHander.Serial ?? string.Empty;
+            string reactUltimo = userHands.Serial ?? string.Empty;
             string msg = StringTable.CachedString616() + reactUltimo;
             msg += StringTable.CachedString617() + SerialStr;
             msg += StringTable.Text290();
@@ -1060,10 +1060,10 @@ namespace VELVEVEL
         /// to 5. For example, (1, 3) gives 8 and (2, 3) gives 3, while a finger outside 1 to 5
         /// gives 0.
         /// </summary>
-        private int ObtenerNumeroDedo(int i, int j)
+        private int ObtenerNumeroDedo(int mano, int dedo)
         {
-            if (i == 1)
-                switch (j)
+            if (mano == 1)
+                switch (dedo)
                 {
                     case 1: return 6;
                     case 2: return 7;
@@ -1072,7 +1072,7 @@ namespace VELVEVEL
                     case 5: return 10;
                 }
             else
-                switch (j)
+                switch (dedo)
                 {
                     case 1: return 1;
                     case 2: return 2;
@@ -1087,9 +1087,9 @@ namespace VELVEVEL
         /// Encodes the child's slot image as JPEG bytes; a missing image gives an empty array
         /// instead of null.
         /// </summary>
-        private byte[] ObtenerImagenJpeg(int i)
+        private byte[] ObtenerImagenJpeg(int item)
         {
-            var image = userHander.ImagenSimple(i);
+            var image = userHands.ImagenSimple(item);
             if (image == null)
                 return Array.Empty<byte>();
 
@@ -1464,7 +1464,7 @@ namespace VELVEVEL
         /// Created and subscribed in the constructor rather than in InitializeComponent; every
         /// capture, cancel and readiness call goes through it.
         /// </summary>
-        private UserHands userHander;
+        private UserHands userHands;
         private System.Windows.Forms.PictureBox PicMano1;
         private System.Windows.Forms.PictureBox PicMano2;
         private System.Windows.Forms.Button BtnSiguiente;
@@ -1482,8 +1482,8 @@ namespace VELVEVEL
         /// Any code that toggles BtnSiguiente.Enabled gets the matching colours automatically
         /// through this handler.
         /// </summary>
-        private void BtnSiguiente_EnabledChanged(object s, EventArgs i) => ActualizarEstiloBotonSiguiente();
-        private void LblEstadoLector_TextChanged(object s, EventArgs i) => ActualizarEstiloLabelEstadoLector();
+        private void BtnSiguiente_EnabledChanged(object sender, EventArgs e) => ActualizarEstiloBotonSiguiente();
+        private void LblEstadoLector_TextChanged(object sender, EventArgs e) => ActualizarEstiloLabelEstadoLector();
 
         /// <summary>
         /// Colours the status text by a case-insensitive substring match against two table strings,
