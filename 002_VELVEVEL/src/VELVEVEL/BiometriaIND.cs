@@ -230,11 +230,11 @@ namespace VELVEVEL
                     lform.Controls.Add(iPad);
                     ((System.ComponentModel.ISupportInitialize)iPad).EndInit();
                     lform.Show();
-                    var lResult8 = iPad.OpenConnection();
+                    var lResultado = iPad.OpenConnection();
                     // A nonzero return counts as connected, and the connection is closed right
                     // away so the check does not keep the pad open.
-                    bDevices[1] = lResult8 != 0;
-                    if (lResult8 != 0)
+                    bDevices[1] = lResultado != 0;
+                    if (lResultado != 0)
                     {
                         try { iPad.CloseConnection(); } catch { }
                     }
@@ -276,10 +276,10 @@ namespace VELVEVEL
             {
                 try
                 {
-                    var mDLL = new EpadAtdpModule();
+                    var modulo = new EpadAtdpModule();
                     // Returns the module's result; any exception shows a message box and returns
                     // false instead.
-                    return mDLL.MostrarATDP(texto);
+                    return modulo.MostrarATDP(texto);
                 }
                 catch (Exception ex)
                 {

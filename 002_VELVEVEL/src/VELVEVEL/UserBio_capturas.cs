@@ -36,7 +36,7 @@ public partial class UserBio : UserControl
   public bool ReconocerDispositivo()
   {
 
-    // Only reports whether CreatedeBC stored a scanner. It does not search for devices or check
+    // Only reports whether InicializarLector stored a scanner. It does not search for devices or check
     // that the scanner is still attached to the client, and SuspenderLectorAsync detaches it while
     // leaving _scanner set.
     if (_scanner != null)
@@ -498,7 +498,7 @@ public partial class UserBio : UserControl
   /// <summary>
   /// Helper para convertir la imagen de Neurotec a Bitmap.
   /// </summary>
-  private Bitmap ConvertirMatsisImage(Neurotec.Images.NImage image)
+  private Bitmap ConvertirImagenNeurotec(Neurotec.Images.NImage image)
   {
     // Round-trips through PNG bytes into a Bitmap. On any failure it shows the error and returns
     // null, which the caller then stores as _lastImage.
@@ -630,14 +630,14 @@ public partial class UserBio : UserControl
   /// <summary>En modo diseño, no hay que lanzar la inicialización del hardware.</summary>
   private async void UserBio_Load(object sender, EventArgs e)
   {
-    // CreatedeBC catches its own exceptions, so none escapes this async void handler.
+    // InicializarLector catches its own exceptions, so none escapes this async void handler.
     if (DesignMode) return;   // VS ignorará todo, y evita la excepción
-    await CreatedeBC();
+    await InicializarLector();
   }
 
   /// <summary>
-  /// Serializes EnsureReadyAsync calls only; the Load handler calls CreatedeBC without it, which is
-  /// why CreatedeBC also checks _inicializando.
+  /// Serializes EnsureReadyAsync calls only; the Load handler calls InicializarLector without it, which is
+  /// why InicializarLector also checks _inicializando.
   /// </summary>
   private readonly SemaphoreSlim _initLock = new SemaphoreSlim(1, 1);
   /// <summary>
@@ -658,7 +658,7 @@ public partial class UserBio : UserControl
     {
       // Returns at once when a scanner is already registered or another initialization is running.
       // In the second case deviceReady below can still be false.
-      await CreatedeBC();
+      await InicializarLector();
       bool deviceReady = ReconocerDispositivo();
 
       DiagnosticLog.WriteLogEntry(StringTable.LoadString799(), $"{StringTable.LoadString804()}{deviceReady}{StringTable.LoadString805()}{_scanner != null}{StringTable.Text106()}{StringTable.CachedString746()}{_bc?.FingerScanner != null}");
@@ -677,7 +677,7 @@ public partial class UserBio : UserControl
         {
           DiagnosticLog.WriteLogEntry(StringTable.LoadString799(), $"{StringTable.LoadString807()}{ex.Message}");
         }
-        // Raised on every successful call, so LectorListo can fire again after CreatedeBC already
+        // Raised on every successful call, so LectorListo can fire again after InicializarLector already
         // raised it.
         LectorListo?.Invoke(this, EventArgs.Empty);
       }
@@ -766,7 +766,7 @@ public partial class UserBio : UserControl
 
       // Imagen solo después de una captura válida
       if (_finger.Image != null)
-        _lastImage = ConvertirMatsisImage(_finger.Image);
+        _lastImage = ConvertirImagenNeurotec(_finger.Image);
 
       DiagnosticLog.WriteLogEntry(StringTable.CachedString741(), $"{StringTable.LoadString762()}{_finger.Image != null}{StringTable.Text106()}{StringTable.LoadString763()}{_finger.Position}");
       DiagnosticLog.WriteLogEntry(StringTable.CachedString741(), StringTable.LoadString764());

@@ -32,7 +32,7 @@ public partial class UserBio : UserControl
   /// <summary>
   /// Busca el lector de huella en NTech y lo inicializa.
   /// </summary>
-  private async Task CreatedeBC(CancellationToken ct = default)
+  private async Task InicializarLector(CancellationToken ct = default)
   {
     if (_hasDeviceRegistered) return;
     if (_inicializando) return;

@@ -272,7 +272,7 @@ namespace VELVEVEL
 		/// Last mouse point used to place the hover label, so repeated MouseMove events at the same
 		/// point do not move the label again.
 		/// </summary>
-		private System.Drawing.Point Nombre;
+		private System.Drawing.Point ultimoPunto;
 		/// <summary>
 		/// Template passed to VerificarTemplate. Reiniciar clears it.
 		/// </summary>
@@ -1618,9 +1618,9 @@ namespace VELVEVEL
 		/// </summary>
 		private void MuestraBotonLiveScan(int mano, int dedo, System.Drawing.Point p, System.Drawing.Point p1, string text)
 		{
-			if (this.corriendo == false && Nombre != p1)
+			if (this.corriendo == false && ultimoPunto != p1)
 			{
-				this.Nombre = p1;
+				this.ultimoPunto = p1;
 				this.Activo = true;
 				Point point = new Point(p.X + p1.X, p.Y + p1.Y);
 				this.lblMensajeLector.Text = StringTable.Text106() + text + StringTable.Text106();
@@ -1639,9 +1639,9 @@ namespace VELVEVEL
 		{
 			// Same placement as MuestraBotonLiveScan, but only in Obtencion mode and only while no
 			// capture runs.
-			if (this.Operacion == TipoOperacion.Obtencion && this.corriendo == false && this.Nombre != p1)
+			if (this.Operacion == TipoOperacion.Obtencion && this.corriendo == false && this.ultimoPunto != p1)
 			{
-				this.Nombre = p1;
+				this.ultimoPunto = p1;
 				this.Activo = true;
 				Point point = new Point(p.X + p1.X, p.Y + p1.Y);
 				this.lblMensajeLector.Text = StringTable.Text106() + text + StringTable.Text106();
