@@ -19,7 +19,7 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
-        public void V3_ValidarDispositivo_CeroPorqueElServidorDeLicenciasRechaza()
+        public void ValidarDispositivo_CeroPorqueElServidorDeLicenciasRechaza()
         {
             Muestras.Usar(Muestras.Huellas(1));
             using (var biometria = new BiometriaIND())
@@ -27,7 +27,7 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
-        public void V4_ValidarConectividad_PadYCamaraSegunLosArchivosYHuelleroSinLicencia()
+        public void ValidarConectividad_PadYCamaraSegunLosArchivosYHuelleroSinLicencia()
         {
             Muestras.Usar(Muestras.Huellas(1).Concat(new[] { "pad.txt", "camara.png" }).ToArray());
             using (var biometria = new BiometriaIND())
@@ -41,7 +41,7 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
-        public void V5_MostrarATDP_AceptarCancelarYSinPad()
+        public void MostrarATDP_AceptarCancelarYSinPad()
         {
             var carpeta = Muestras.Usar("pad.txt");
             using (var biometria = new BiometriaIND())
@@ -57,7 +57,7 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
-        public void V6_DatosProtegidos_IdaYVuelta()
+        public void DatosProtegidos_IdaYVuelta()
         {
             var protegido = BiometriaIND.ConvertStringToProtectedData("x1xx3xx2xx0x");
             Assert.NotEqual(System.Text.Encoding.Unicode.GetBytes("x1xx3xx2xx0x"), protegido);
@@ -67,7 +67,7 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
-        public void V7_ConsolidarYDividirTemplates()
+        public void ConsolidarYDividirTemplates()
         {
             var iso = new ISO();
             var coleccion = new Microsoft.VisualBasic.Collection();
@@ -92,7 +92,7 @@ namespace Pruebas.VELVEVEL
     public class EnrolarTests
     {
         [Fact]
-        public void V1_Enrolar_CanceladoDevuelveElRegistroDeCancelacionProtegido()
+        public void Enrolar_CanceladoDevuelveElRegistroDeCancelacionProtegido()
         {
             Muestras.Usar();
             using (var biometria = new BiometriaIND())
@@ -114,7 +114,7 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
-        public void V1_Enrolar_ConfirmadoDevuelveElRegistroConLosDatosDelPaso()
+        public void Enrolar_ConfirmadoDevuelveElRegistroConLosDatosDelPaso()
         {
             Muestras.Usar();
             var trama = File.ReadAllBytes(Path.Combine(Muestras.Origen, "bc2d.bin"));

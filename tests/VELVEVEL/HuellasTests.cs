@@ -32,7 +32,7 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
-        public void V2_AutenticarCiudadano_DosDedosYSiguienteAvisaAutenticado()
+        public void AutenticarCiudadano_DosDedosYSiguienteAvisaAutenticado()
         {
             Muestras.Usar(Muestras.Huellas(1, 2, 3, 4, 5, 6));
             using (var huellas = new UserHuellas())
@@ -60,7 +60,7 @@ namespace Pruebas.VELVEVEL
         }
 
         [Fact]
-        public void V1_EnrolarHuellas_OpcionDeDosIndicesLlenaLosDosSlotsYSiguienteAvisaEnrolado()
+        public void EnrolarHuellas_OpcionDeDosIndicesLlenaLosDosSlotsYSiguienteAvisaEnrolado()
         {
             Muestras.Usar(Muestras.Huellas(1, 2, 3, 4, 5, 6));
             using (var huellas = new UserHuellas())

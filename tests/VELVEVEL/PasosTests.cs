@@ -11,7 +11,7 @@ using Xunit;
 namespace Pruebas.VELVEVEL
 {
     /// <summary>
-    /// Each step of V1 driven from its control, behind the licence checks that guard it.
+    /// Each enrolment step driven from its control, behind the licence checks that guard it.
     /// </summary>
     public class PasosTests
     {
