@@ -1,6 +1,6 @@
 /*
- * CryptoHelper encrypts a string with a fixed RSA public key and produces SHA-1 digests as raw bytes
- * or lowercase hex.
+ * CryptoHelper encrypts a string with a fixed RSA public key and produces SHA-1 digests as raw
+ * bytes or lowercase hex.
  */
 using System;
 using System.Security.Cryptography;

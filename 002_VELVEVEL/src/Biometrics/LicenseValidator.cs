@@ -1,6 +1,6 @@
 /*
- * Holds a machine-bound product license check. LicenseValidator builds a request key from an install
- * path read from the registry plus an upper-cased name, and accepts the product only when a
+ * Holds a machine-bound product license check. LicenseValidator builds a request key from an
+ * install path read from the registry plus an upper-cased name, and accepts the product only when a
  * TripleDES encryption of that key matches a value stored under HKEY_LOCAL_MACHINE, asking the
  * operator for a license otherwise.
  */

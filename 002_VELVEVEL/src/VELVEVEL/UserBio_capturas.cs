@@ -36,9 +36,9 @@ public partial class UserBio : UserControl
   public bool ReconocerDispositivo()
   {
 
-    // Only reports whether InicializarLector stored a scanner. It does not search for devices or check
-    // that the scanner is still attached to the client, and SuspenderLectorAsync detaches it while
-    // leaving _scanner set.
+    // Only reports whether InicializarLector stored a scanner. It does not search for devices or
+    // check that the scanner is still attached to the client, and SuspenderLectorAsync detaches it
+    // while leaving _scanner set.
     if (_scanner != null)
       return true; // ya está conectado
 
@@ -636,8 +636,8 @@ public partial class UserBio : UserControl
   }
 
   /// <summary>
-  /// Serializes EnsureReadyAsync calls only; the Load handler calls InicializarLector without it, which is
-  /// why InicializarLector also checks _inicializando.
+  /// Serializes EnsureReadyAsync calls only; the Load handler calls InicializarLector without it,
+  /// which is why InicializarLector also checks _inicializando.
   /// </summary>
   private readonly SemaphoreSlim _initLock = new SemaphoreSlim(1, 1);
   /// <summary>
@@ -677,8 +677,8 @@ public partial class UserBio : UserControl
         {
           DiagnosticLog.WriteLogEntry(StringTable.LoadString799(), $"{StringTable.LoadString807()}{ex.Message}");
         }
-        // Raised on every successful call, so LectorListo can fire again after InicializarLector already
-        // raised it.
+        // Raised on every successful call, so LectorListo can fire again after InicializarLector
+        // already raised it.
         LectorListo?.Invoke(this, EventArgs.Empty);
       }
 
